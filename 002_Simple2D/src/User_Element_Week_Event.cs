@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaviour with no members; it adds nothing when attached.
+/// </summary>
+public class User_Element_Week_Event : MonoBehaviour 
+{
+	
+}
