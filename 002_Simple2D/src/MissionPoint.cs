@@ -1,0 +1,6 @@
+/// <summary>
+/// A mission point on the world map.
+/// </summary>
+public class MissionPoint
+{
+}

@@ -1,0 +1,85 @@
+// Stand-in for UnityEngine.Transform: the parent/child tree and a position, rotation and scale
+// that are kept but drive no renderer.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        internal readonly List<Transform> children = new List<Transform>();
+        internal Transform mParent;
+        public Vector3 localPosition;
+        public Vector3 localScale = Vector3.one;
+        public Quaternion localRotation = Quaternion.identity;
+
+        public Transform parent
+        {
+            get { return mParent; }
+            set { SetParent(value); }
+        }
+        public void SetParent(Transform p) { SetParent(p, true); }
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == mParent) return;
+            bool before = gameObject.activeInHierarchy;
+            bool wasInScene = gameObject.InScene;
+            if (mParent != null) mParent.children.Remove(this);
+            else Engine.roots.Remove(gameObject);
+            mParent = p;
+            if (p != null) p.children.Add(this);
+            else if (!gameObject.isAsset) Engine.roots.Add(gameObject);
+            if (!wasInScene && gameObject.InScene) Engine.EnterScene(gameObject);
+            else Engine.ActivationChanged(gameObject, before);
+        }
+
+        public Transform root { get { Transform t = this; while (t.mParent != null) t = t.mParent; return t; } }
+        public int childCount { get { return children.Count; } }
+        public Transform GetChild(int i) { return children[i]; }
+        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
+        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.mParent) if (t == p) return true; return false; }
+        public int GetSiblingIndex() { return mParent == null ? 0 : mParent.children.IndexOf(this); }
+        public void SetAsLastSibling() { if (mParent != null) { mParent.children.Remove(this); mParent.children.Add(this); } }
+        public void SetAsFirstSibling() { if (mParent != null) { mParent.children.Remove(this); mParent.children.Insert(0, this); } }
+
+        public Transform Find(string path)
+        {
+            Transform t = this;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = null;
+                foreach (Transform c in t.children) if (c.name == part) { next = c; break; }
+                if (next == null) return null;
+                t = next;
+            }
+            return t;
+        }
+        public Transform FindChild(string path) { return Find(path); }
+
+        public Vector3 position
+        {
+            get { return mParent == null ? localPosition : mParent.position + localPosition; }
+            set { localPosition = mParent == null ? value : value - mParent.position; }
+        }
+        public Quaternion rotation
+        {
+            get { return mParent == null ? localRotation : mParent.rotation * localRotation; }
+            set { localRotation = value; }
+        }
+        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 lossyScale { get { return mParent == null ? localScale : Vector3.Scale(mParent.lossyScale, localScale); } }
+        public Vector3 up { get { return Vector3.up; } }
+        public Vector3 right { get { return Vector3.right; } }
+        public Vector3 forward { get { return Vector3.forward; } }
+
+        public void Translate(Vector3 v) { localPosition += v; }
+        public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
+        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public void Rotate(Vector3 axis, float angle) { Rotate(axis * angle); }
+        public void LookAt(Transform target) { }
+        public void LookAt(Vector3 target) { }
+    }
+}
