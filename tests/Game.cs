@@ -42,10 +42,11 @@ public sealed class Game : IDisposable
     public void Type(string path, string text) { Program.TypeText(Program.Find(path), text); }
     public string Text(string path) { return Program.Find(path).GetComponent<UILabel>().text; }
 
-    /// <summary>Runs frames until the condition holds; fails the test after ten seconds.</summary>
+    /// <summary>Runs frames until the condition holds, then one more (for Start); fails the test after ten seconds.</summary>
     public void Until(Func<bool> condition, string what)
     {
         Assert.True(Engine.RunUntil(() => { try { return condition(); } catch (System.ArgumentException) { return false; } }, 10), "timed out waiting for " + what + "\n" + string.Join("\n", Engine.Log));
+        Engine.Step(1f / 30f);
     }
 
     public void Dispose()

@@ -46,7 +46,7 @@ public class HotPatchTests
     {
         using (Game game = new Game().Start())
         {
-            game.Until(() => game.Text(Status) == "更新完成", "the update");
+            game.Until(() => Program.Find("Panel-UserName").activeInHierarchy, "the update and sign-in");
             Assert.Equal("1.0.1", File.ReadAllText(DataFile("patch_version.txt")));
             Assert.True(File.Exists(DataFile("tips.txt")));
             Assert.True(File.Exists(DataFile("1.0.1-android.patch")));
@@ -60,7 +60,7 @@ public class HotPatchTests
         {
             PlaceLocally(Patch("a.txt=local"));
             game.Start();
-            game.Until(() => game.Text(Status) == "更新完成", "the update");
+            game.Until(() => Program.Find("Panel-UserName").activeInHierarchy, "the update and sign-in");
             Assert.Equal("local", File.ReadAllText(DataFile("a.txt")));
         }
     }
@@ -99,7 +99,7 @@ public class HotPatchTests
             string outside = Path.Combine(Path.GetDirectoryName(Engine.DataPath), Path.GetFileName(Engine.DataPath) + "-escaped.txt");
             PlaceLocally(Patch("../" + Path.GetFileName(outside) + "=evil", "ok.txt=good"));
             game.Start();
-            game.Until(() => game.Text(Status) == "更新完成", "the update");
+            game.Until(() => Program.Find("Panel-UserName").activeInHierarchy, "the update and sign-in");
             Assert.False(File.Exists(outside));
             Assert.Equal("good", File.ReadAllText(DataFile("ok.txt")));
         }

@@ -1,7 +1,8 @@
+using System;
 using Newtonsoft.Json.Linq;
 
 /// <summary>
-/// One request to the game server: what is sent, how long to wait (ms), and what came back.
+/// One request to the game server: what is sent, how long to wait (ms), what came back, and who gets it.
 /// </summary>
 public class NetPacket
 {
@@ -9,4 +10,9 @@ public class NetPacket
     public int timeout;
     public string error;
     public JObject response;
+    public Action<JObject> callback;
+    //请求期间显示小loading
+    public bool loading;
+    //失败时弹出网络异常窗口
+    public bool errorDialog = true;
 }

@@ -3,11 +3,13 @@ using System.Collections;
 using System.IO;
 
 /// <summary>
-/// The start window: runs the hot patch, showing its progress and errors, then goes on to the game.
+/// The start window: runs the hot patch, showing its progress and errors, signs in on the platform, and
+/// loads the player's data, then opens the name screen for a new player or the world map.
 /// </summary>
 public class StartWindow : MonoBehaviour, Foundation.IMonitor
 {
     public UILabel m_Label_Status;
+    public GameObject m_Loading;
     private bool m_bUpdateFinish = false;
     private Foundation.EErrorCode m_eUpdateError = Foundation.EErrorCode.EERROR_CODE_OK;
 
@@ -33,6 +35,52 @@ public class StartWindow : MonoBehaviour, Foundation.IMonitor
             File.WriteAllBytes(patchfile, disp.mPatchFileCtx);
         UpdateManager.DestoryUpdateDispatcher();
         m_Label_Status.text = "更新完成";
+        Login();
+    }
+
+    //从世界地图返回开始界面时重新登录
+    void Reset()
+    {
+        Login();
+    }
+
+    void Login()
+    {
+        m_Label_Status.text = "登录中...";
+        ShareManager.GetInit().LoginPlatform(OnLogin);
+    }
+
+    void OnLogin(string account)
+    {
+        Singleton<PlayerHelper>.InStance().mUID = account;
+        RequestBasicDataFromServer();
+    }
+
+    //请求玩家基础数据,没有昵称时先创建昵称
+    void RequestBasicDataFromServer()
+    {
+        m_Loading.SetActive(true);
+        CSAskLadyInfo req = new CSAskLadyInfo();
+        req.uid = Singleton<PlayerHelper>.InStance().mUID;
+        UnityHttpHelper.InStance().Post(req, 10000, delegate(Newtonsoft.Json.Linq.JObject resp)
+        {
+            m_Loading.SetActive(false);
+            int nResult = (int)resp["result"];
+            if (nResult != 2)
+            {
+                GameData.ShowNotice(nResult);
+                return;
+            }
+            Singleton<PlayerHelper>.InStance().Initialize(resp);
+            if (Singleton<PlayerHelper>.InStance().mName == string.Empty)
+            {
+                Base.GetInit().GetWindow("Panel-UserName").SetActive(true);
+                return;
+            }
+            Base.GetInit().GetWindow("Panel-WorldMapWindow").SetActive(true);
+            Base.GetInit().GetWindow("Panel-WorldMapWindow").SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
+            gameObject.SetActive(false);
+        });
     }
 
     public void NotifyStatus(Foundation.EComponentType type, Foundation.EErrorCode code, int param)

@@ -24,6 +24,12 @@ namespace GameServerStub
         {
             this.folder = Path.GetFullPath(folder);
             State = JObject.Parse(File.ReadAllText(Path.Combine(this.folder, "data", "player.json")));
+            // Each feature's handlers: a static Register(GameServer) in a file of its own.
+            foreach (Type t in typeof(GameServer).Assembly.GetTypes())
+            {
+                System.Reflection.MethodInfo register = t.GetMethod("Register", new[] { typeof(GameServer) });
+                if (register != null && register.IsStatic) register.Invoke(null, new object[] { this });
+            }
         }
 
         public void Register(int op, Func<JObject, JObject> handler)

@@ -1,0 +1,6 @@
+/// <summary>
+/// A server record carried in the generated messages.
+/// </summary>
+public class LadiesHeartArenaRankingScore
+{
+}
