@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GameServerStub;
 using UnityEngine;
 using Xunit;
@@ -19,6 +20,8 @@ public sealed class Game : IDisposable
     public Game()
     {
         Engine.Echo = false;
+        Engine.ProjectRoot = System.IO.Path.GetFullPath(typeof(Game).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
+            .Cast<System.Reflection.AssemblyMetadataAttribute>().First(a => a.Key == "ProjectRoot").Value);
         Engine.Reset();
         Server = new GameServer(Path.Combine(Engine.ProjectRoot, "stubs", "GameServer"));
         int port = Server.Start(0);
