@@ -2,7 +2,7 @@
 // handler with the parameter given.
 using UnityEngine;
 
-public class UIButton : MonoBehaviour
+public class UIButton : UIButtonColor
 {
     private ClickEvent mClickEvent;
     private object mClickParam;

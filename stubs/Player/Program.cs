@@ -110,6 +110,8 @@ public static class Program
     public static void Send(GameObject go, string method, object value)
     {
         if (!go.activeInHierarchy) throw new ArgumentException(go.name + " is not active");
+        Collider collider = go.GetComponent<Collider>();
+        if (collider != null && !collider.enabled) throw new ArgumentException(go.name + " takes no clicks");
         go.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
     }
 

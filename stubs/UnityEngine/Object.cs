@@ -35,6 +35,10 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj) { }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.AllActive().SelectMany(go => go.components).OfType<T>().ToArray();
+        }
         public static Object FindObjectOfType(Type type)
         {
             foreach (GameObject go in Engine.AllActive())

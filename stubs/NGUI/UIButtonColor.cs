@@ -1,0 +1,14 @@
+// Stand-in for NGUI's UIButtonColor: the button's visual state.
+using UnityEngine;
+
+public class UIButtonColor : MonoBehaviour
+{
+    public enum State { Normal, Hover, Pressed, Disabled }
+
+    public State state = State.Normal;
+
+    public void SetState(State newState, bool immediate)
+    {
+        state = newState;
+    }
+}
