@@ -23,6 +23,12 @@ public sealed class Game : IDisposable
         Engine.ProjectRoot = System.IO.Path.GetFullPath(typeof(Game).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
             .Cast<System.Reflection.AssemblyMetadataAttribute>().First(a => a.Key == "ProjectRoot").Value);
         Engine.Reset();
+        // a fresh start, as in a new process: the game's helpers are made anew
+        foreach (Type t in typeof(Base).Assembly.GetTypes())
+            if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
+                t.BaseType.GetField("pInstance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        // a fresh start: the world map's message centre (asked at most once a minute) has not been asked yet
+        WorldMap.m_ftLastMsgCenterTime = -3600f;
         Server = new GameServer(Path.Combine(Engine.ProjectRoot, "stubs", "GameServer"));
         int port = Server.Start(0);
         Engine.DataPath = Path.Combine(Path.GetTempPath(), "dressup-test-" + Guid.NewGuid().ToString("N"));

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Ghost.Utils;
 
 /// <summary>
 /// Hub page of the events window. Its Select_N handlers are reached by name through SendMessage, so

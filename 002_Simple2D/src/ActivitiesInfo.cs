@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ghost.Utils;
 
 public class ActivitiesInfo : MonoBehaviour 
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Ghost.Utils;
 
 /// <summary>
 /// Top-level events window. Pages in m_WindowList, tabs in m_ButtonList and badges in m_TipList
@@ -65,6 +64,12 @@ public class ActivitiesWindow : MonoBehaviour
             // Reselecting page 0 always returns the hub to its tab list.
             m_WindowList[0].SendMessage("Open", -1, SendMessageOptions.DontRequireReceiver);
         }
+    }
+
+    // 页面内的按钮(ActivitiesInfo、累计与投资页的返回)向上发来要打开的页
+    void OpenWindow(int nIndex)
+    {
+        SetIndex(nIndex);
     }
 
     void SetPart(int nPart)

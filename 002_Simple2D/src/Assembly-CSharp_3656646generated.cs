@@ -375,10 +375,12 @@ public class SCRetChallengeResult : GameAssumpsit {
 	}
 }
 /// <summary>
-/// This class has no constructor, so op stays at whatever the base class leaves it. The same holds
-/// for the other CS classes here without one.
+/// The CS classes here without a constructor leave op at whatever the base class leaves it.
 /// </summary>
 public class CSAskCompetitionTheme : GameAssumpsit {
+	public CSAskCompetitionTheme() {
+		this.op = 7308;
+	}
 }
 public class SCRetCompetitionTheme : GameAssumpsit {
 	public List<int> themes = new List<int>();

@@ -151,7 +151,7 @@ public class AttireInfo_Buy : MonoBehaviour
             {
                 int clothID = (int)resp["cloth"];
                 ItemDesc tagItem = new ItemDesc();
-                tagItem.type = (int)EGameItemType.EITEM_TYPE_CLOTH;
+                tagItem.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                 tagItem.FillParam(clothID, 1);
                 GameData.ShowItemGet(tagItem);
                 RefreshUI();

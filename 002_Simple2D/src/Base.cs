@@ -15,9 +15,20 @@ public class Base : MonoBehaviour
         return pInit;
     }
 
+    // 玩家的女孩(ClothingManager),由 Resources 里的 Girl 视图建立,平时隐藏
+    public GameObject m_Girl;
+
+    // 主题赛:今日主题编号(服务器给出),当前进行到第几关(从 0 起)
+    public List<int> m_Theme_ID_Cache = new List<int>();
+    public int m_nTheme_Progress = 0;
+
     void Awake()
     {
         pInit = this;
+        //好友聊天轮询挂在常驻的根上,地图和好友窗口都用它
+        gameObject.AddComponent<FriendChatManager>();
+        m_Girl = GetWindow("Girl");
+        m_Girl.SetActive(false);
     }
 
     void Start()
@@ -41,6 +52,30 @@ public class Base : MonoBehaviour
         window.transform.parent = transform;
         m_Windows[name] = window;
         return window;
+    }
+
+    // 场景(如 AinShop-Scene)同窗口一样由 Resources 里的同名视图建立
+    public GameObject GetScene(string name)
+    {
+        return GetWindow(name);
+    }
+
+    //世界地图的关卡场景(地图上的女孩),回到地图或换地图时重建
+    void ChangeLevel()
+    {
+        DeleteLevel();
+        GetScene("Level-WorldMap").SetActive(true);
+        GetScene("Level-WorldMap").SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
+        //本地图的宝箱
+        GetWindow("Panel-MissionMapWindow").SetActive(true);
+        GetWindow("Panel-MissionMapWindow").GetComponent<MissionMapWindow>().RefreshBox();
+    }
+
+    //离开世界地图时删除关卡场景
+    void DeleteLevel()
+    {
+        DeleteWindow("Level-WorldMap");
+        DeleteWindow("Panel-MissionMapWindow");
     }
 
     public void DeleteWindow(string name)

@@ -1,8 +1,6 @@
-using SimpleFramework;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using UnityEngine.UI;
 using Newtonsoft.Json.Linq;
 using LitJson;
 
@@ -462,7 +460,7 @@ public GameObject m_Detail_UI;
             else
             {
                 EMissionEvaLV eMissionEvaLv = Common.MissionEvaLvByScore(status.score);
-                if (eMissionEvaLv < EMissionEvaLV.S)
+                if (eMissionEvaLv < EMissionEvaLV.EMISSIONEVA_LV_S)
                 {
                     m_Button_S_Tip.SetActive(true);
                 }

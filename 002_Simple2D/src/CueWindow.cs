@@ -32,7 +32,7 @@ public class CueWindow : MonoBehaviour
         Open(text, type, okEvent, null, "确定", "取消", null);
     }
 
-    public void Open(string text, E_CueType type, Action okEvent, Action cancelEvent, string okText, string cancelText, NetPacket packet)
+    public void Open(string text, E_CueType type, Action okEvent, Action cancelEvent, string okText, string cancelText, NetPacket packet = null)
     {
         gameObject.SetActive(true);
         CancelInvoke();

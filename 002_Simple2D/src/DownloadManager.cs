@@ -298,6 +298,14 @@ public class DownloadManager : MonoBehaviour
                 {
                     var pic = www.texture;
                     ac.Invoke(pic);
+                    if (AcDict.ContainsKey(iconID))
+                    {
+                        for (int i = 0; i < AcDict[iconID].Count; i++)
+                        {
+                            AcDict[iconID][i].Invoke(pic);
+                        }
+                        AcDict[iconID].Clear();
+                    }
 
                     try
                     {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using SampleClassLibrary;
-using Cyrero;
 
 public class GameSystemSettings : MonoBehaviour {
 	
@@ -11,6 +9,15 @@ public class GameSystemSettings : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{	
+		// 启动时按保存的设置关掉声音和光效(0 为开)
+		if (PlayerPrefs.GetInt("SoundKey") == 1)
+		{
+			AudioListener.volume = 0;
+		}
+		if (PlayerPrefs.GetInt("LightKey") == 1)
+		{
+			OffSystemSet();
+		}
 		Debug.Log("摄像机层次：" + uiCamera.cullingMask);
 	}
 	

@@ -4,6 +4,12 @@
 /// </summary>
 public class ItemDesc
 {
+    // 物品类型,值同 EGameItemType
+    public enum EType
+    {
+        Attire = EGameItemType.EITEM_TYPE_ATTIRE,
+    }
+
     public int type;
     public int param;
 

@@ -21,3 +21,8 @@ public enum NoticeType
 {
     Notice_Success = 2,
 }
+
+public enum PlayerRequstState
+{
+    RS_ASKLASTWEENKRANKING_SUC = 2,   //上周排名请求成功
+}

@@ -73,6 +73,16 @@ public class PayGemWindow : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
+        // 商城内容还没有时先向服务器请求,回复后再刷新
+        if (Singleton<StoreHelper>.InStance().mStoreItems.Count == 0)
+        {
+            Singleton<StoreHelper>.InStance().OnAskStoreContent(delegate(JObject resp)
+            {
+                RefreshUI();
+                RefreshElement();
+            });
+        }
+
         RefreshUI();
 
         RefreshElement();

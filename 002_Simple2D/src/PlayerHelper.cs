@@ -48,6 +48,8 @@ public class PlayerHelper : Singleton<PlayerHelper>
         mAdorn = (int)data["adorn"];
         mVipBuyRecord = data["vipbuy"].ToObject<List<int>>();
         mLadiesWealFlag = data["wealflag"].ToObject<List<int>>();
+        Singleton<VipInfoHelper>.InStance().InitialziePrivilege(data["vipinfo"]);
+        Singleton<EnlivenHelper>.InStance().Initialize(data["enliven"]);
     }
 
     public int GetMoney() { return mMoney; }

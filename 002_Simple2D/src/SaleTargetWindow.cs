@@ -126,7 +126,7 @@ public class SaleTargetWindow : MonoBehaviour
 			}
 			else
 			{
-				m_IconList[i].GetComponent<UISprite>().spriteName = string.Empty;
+				m_IconList[i].GetComponent<UITexture>().mainTexture = null;
 				m_NameList[i].GetComponent<UILabel>().text = string.Empty;
 				m_NumList[i].GetComponent<UILabel>().text = string.Empty;
 			}

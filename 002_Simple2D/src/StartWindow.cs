@@ -44,6 +44,12 @@ public class StartWindow : MonoBehaviour, Foundation.IMonitor
         Login();
     }
 
+    //设置按钮
+    void Open_GameConfig()
+    {
+        Base.GetInit().GetWindow("Panel-GameConfigWindow").SetActive(true);
+    }
+
     void Login()
     {
         m_Label_Status.text = "登录中...";
@@ -72,6 +78,9 @@ public class StartWindow : MonoBehaviour, Foundation.IMonitor
                 return;
             }
             Singleton<PlayerHelper>.InStance().Initialize(resp);
+            Singleton<PlayerMissionHelper>.InStance().Initialize(resp);
+            //世界地图上站在已到达的最远地图点
+            GameData.m_nCurPoint = Singleton<PlayerHelper>.InStance().nMaxActivePoint;
             if (Singleton<PlayerHelper>.InStance().mName == string.Empty)
             {
                 Base.GetInit().GetWindow("Panel-UserName").SetActive(true);
@@ -79,6 +88,7 @@ public class StartWindow : MonoBehaviour, Foundation.IMonitor
             }
             Base.GetInit().GetWindow("Panel-WorldMapWindow").SetActive(true);
             Base.GetInit().GetWindow("Panel-WorldMapWindow").SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
+            Base.GetInit().SendMessage("ChangeLevel", SendMessageOptions.DontRequireReceiver);
             gameObject.SetActive(false);
         });
     }

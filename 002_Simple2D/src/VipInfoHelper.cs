@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Cyrero;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SampleClass;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -479,27 +478,27 @@ public class WorldMap : MonoBehaviour
 
         switch (map.nPassCondition)
         {
-            case (int)EMapUnlockCondition.EMapUnlockCondition_AType:
+            case (int)EMapUnlockCondition.EMAP_UNLOCK_EVAA:
                 {
                     this.m_Icon_A.SetActive(true);
                 }
                 break;
-            case (int)EMapUnlockCondition.EMapUnlockCondition_SType:
+            case (int)EMapUnlockCondition.EMAP_UNLOCK_EVAS:
                 {
                     this.m_Icon_S.SetActive(true);
                 }
                 break;
-            case (int)EMapUnlockCondition.EMapUnlockCondition_SSType:
+            case (int)EMapUnlockCondition.EMAP_UNLOCK_EVASS:
                 {
                     this.m_Icon_SS.SetActive(true);
                 }
                 break;
-            case (int)EMapUnlockCondition.EMapUnlockCondition_SSSType:
+            case (int)EMapUnlockCondition.EMAP_UNLOCK_EVASSS:
                 {
                     this.m_Icon_SSS.SetActive(true);
                 }
                 break;
-            case (int)EMapUnlockCondition.EMapUnlockCondition_ClothingType:
+            case (int)EMapUnlockCondition.EMAP_UNLOCK_CLOTHNUM:
                 {
                     this.m_Icon_Attire.SetActive(true);
                     
@@ -855,6 +854,13 @@ public class WorldMap : MonoBehaviour
     private void Open_FirstChargeWindow()
     {
         Base.GetInit().GetWindow("Panel-FirstChargeWindow").SetActive(true);
+    }
+
+    // 地图上的活动按钮(ActivitiesInfo)向上发来活动窗口的页
+    private void OpenWindow(int nIndex)
+    {
+        Base.GetInit().GetWindow("Panel-HuoDong").SetActive(true);
+        Base.GetInit().GetWindow("Panel-HuoDong").SendMessage("SetIndex", nIndex, SendMessageOptions.DontRequireReceiver);
     }
 
     private void OpenDownResWindowEvent(object obj)

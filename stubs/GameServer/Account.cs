@@ -9,7 +9,7 @@ namespace GameServerStub
     public static class Account
     {
         static readonly string[] Fields = { "name", "money", "gem", "power", "powermax", "vip", "viplev", "payrmb", "payrmbnew",
-            "map", "point", "maxpoint", "actshow", "sharecount", "eyes", "mouth", "adorn", "vipbuy", "wealflag" };
+            "map", "point", "maxpoint", "actshow", "sharecount", "eyes", "mouth", "adorn", "vipbuy", "wealflag", "missions", "tips" };
 
         public static void Register(GameServer server)
         {
@@ -20,6 +20,8 @@ namespace GameServerStub
                 s["uid"] = req["uid"];
                 JObject reply = new JObject { ["result"] = 2, ["uid"] = s["uid"] };
                 foreach (string f in Fields) reply[f] = s[f];
+                reply["vipinfo"] = Store.VipInfo(s);
+                reply["enliven"] = s["enliven"];
                 return reply;
             });
             // CSAskCreateLady: 8 empty or too long, 9 markup characters, 10 taken, 2 done

@@ -113,7 +113,6 @@ namespace GameServerStub
                 status = 400;
                 note = e.GetType().Name + ": " + e.Message;
                 body = Encoding.UTF8.GetBytes("bad request");
-                ctx.Response.ContentType = "text/plain";
             }
             Console.WriteLine("GameServer: " + req.HttpMethod + " " + path + " " + status + " " + body.Length + "B " + note);
             try

@@ -1,4 +1,4 @@
-// Stand-in for the Unity player: creates the first scene's root, UI (tag "UI") with Base, runs frames,
+// Stand-in for the Unity player: creates the first scene (UI, tag "UI", with Base; GameData), runs frames,
 // and takes typed commands on standard input: show [PATH], click PATH, press PATH true|false,
 // drag PATH X Y, input PATH TEXT, wait SECONDS, quit. PATH is the object path under UI.
 using System;
@@ -58,12 +58,14 @@ public static class Program
         foreach (JProperty p in (s["device"] as JObject ?? new JObject()).Properties()) Engine.Device[p.Name] = (string)p.Value;
     }
 
-    /// <summary>The first scene: UI, tagged "UI", with Base.</summary>
+    /// <summary>The first scene: UI, tagged "UI", with Base, and GameData (tag "GameData") with the system settings.</summary>
     public static GameObject Start()
     {
         ui = new GameObject("UI");
         ui.tag = "UI";
         ui.AddComponent<Base>();
+        GameObject gameData = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("GameData"));
+        gameData.name = "GameData";
         return ui;
     }
 

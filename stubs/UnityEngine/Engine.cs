@@ -52,6 +52,7 @@ namespace UnityEngine
             destroyQueue.Clear(); destroyLater.Clear(); coroutines.Clear(); Log.Clear();
             Time.time = 0; Time.frameCount = 0; Time.deltaTime = 0;
             PlayerPrefs.Reload();
+            AudioListener.volume = 1f;
         }
 
         public static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
@@ -287,12 +288,15 @@ namespace UnityEngine
             mb.invokes.Add(new Invocation { method = method, due = Time.time + time, rate = rate });
         }
 
+        // As in Unity, Invoke also fires on an inactive object (a window that hides itself runs its delayed step).
         static void RunInvokes()
         {
-            foreach (MonoBehaviour mb in Behaviours())
+            List<MonoBehaviour> all = new List<MonoBehaviour>();
+            foreach (GameObject root in roots.ToArray()) Walk(root, go => true, go => all.AddRange(go.components.OfType<MonoBehaviour>()));
+            foreach (MonoBehaviour mb in all)
                 foreach (Invocation inv in mb.invokes.ToArray())
                 {
-                    if (Time.time < inv.due || !mb.invokes.Contains(inv)) continue;
+                    if (mb.destroyed || Time.time < inv.due || !mb.invokes.Contains(inv)) continue;
                     if (inv.rate > 0) inv.due += inv.rate; else mb.invokes.Remove(inv);
                     MethodInfo m = Messages.Find(mb.GetType(), inv.method, null);
                     if (m == null) Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + inv.method + " couldn't be called.");

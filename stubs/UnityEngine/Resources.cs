@@ -35,6 +35,7 @@ namespace UnityEngine
         public Vector2 mainTextureOffset;
         public Vector2 mainTextureScale = Vector2.one;
         public void SetTextureOffset(string prop, Vector2 offset) { mainTextureOffset = offset; }
+        public void SetTextureScale(string prop, Vector2 scale) { mainTextureScale = scale; }
     }
 
     public static class Resources
@@ -74,7 +75,10 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         internal string file;
-        public Object mainAsset { get { return Load(name); } }
+        internal byte[] data;
+        // A placeholder bundle holds the name of its main asset's type: "Texture2D" gives a blank texture.
+        public Object mainAsset { get { return Load(name, Kind() == "Texture2D" ? typeof(Texture2D) : typeof(Object)); } }
+        string Kind() { byte[] b = data ?? (file != null && File.Exists(file) ? File.ReadAllBytes(file) : new byte[0]); return Encoding.UTF8.GetString(b).Trim(); }
         public static AssetBundle CreateFromMemoryImmediate(byte[] data) { return new AssetBundle { name = "bundle" }; }
         public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle { file = path, name = Path.GetFileNameWithoutExtension(path) } : null; }
         public Object Load(string name) { return Load(name, typeof(Object)); }

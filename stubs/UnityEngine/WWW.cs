@@ -74,7 +74,7 @@ namespace UnityEngine
         public byte[] bytes { get { return done ? data ?? new byte[0] : new byte[0]; } }
         public string text { get { return done && data != null ? Encoding.UTF8.GetString(data) : done ? "" : null; } }
         public Texture2D texture { get { return new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(url) }; } }
-        public AssetBundle assetBundle { get { return done && error == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).AbsolutePath : url) } : null; } }
+        public AssetBundle assetBundle { get { return done && error == null ? new AssetBundle { data = data, name = Path.GetFileNameWithoutExtension(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).AbsolutePath : url) } : null; } }
         public void Dispose() { }
     }
 }

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Item activity showcase: title and text from the activity's flag (title, text).
+/// </summary>
+public class OtherShowing : MonoBehaviour
+{
+    public UILabel mLabelTitle;
+    public UILabel mLabelContent;
+
+    public void SetData(EAcitivityType eType)
+    {
+        mLabelTitle.text = string.Empty;
+        mLabelContent.text = string.Empty;
+
+        ActivityCtx data = Singleton<ActivitiesHelper>.InStance().FindActivity(eType);
+        if (data == null)
+            return;
+
+        string[] values = data.flag.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+        mLabelTitle.text = values[0];
+        mLabelContent.text = values[1];
+    }
+}

@@ -1,0 +1,155 @@
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+public class WorldMapTests
+{
+    const string Map = "Panel-WorldMapWindow/";
+
+    /// <summary>A named player signs in and reaches the world map, the game's statics as on a fresh start.</summary>
+    static Game WorldMapOf(Action<JObject> seed)
+    {
+        WorldMap.m_ftLastMsgCenterTime = -3600f;
+        GameData.m_MessageCenter.Clear();
+        GameData.m_PrizeCenter.Clear();
+        GameData.m_nMessageMax = 0;
+        GameData.m_nPrizeMax = 0;
+        DailyAttendHelper.InStance().mRequstDailyAttendFlag = 1;
+        DailyAttendHelper.InStance().mHasAttendToday = 0;
+        MonthlyAttendHelper.InStance().mAttendInfos.Clear();
+        Game game = new Game();
+        game.Server.State["name"] = "丽丽";
+        seed(game.Server.State);
+        game.Start();
+        game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the world map");
+        return game;
+    }
+
+    static bool Shown(string path)
+    {
+        try { return Program.Find(path).activeInHierarchy; }
+        catch (ArgumentException) { return false; }
+    }
+
+    [Fact]
+    public void EnteringShowsThePlayerAndFetchesTheMessageAndPrizeCentres()
+    {
+        using (Game game = WorldMapOf(s =>
+        {
+            s["missions"] = JArray.Parse("[{id:1,score:92,avt:''},{id:2,score:85,avt:''},{id:3,score:95,avt:''}]");
+            s["maxpoint"] = 3;
+            s["point"] = 3;
+            ((JArray)s["tidings"]).Add(JObject.Parse("{indx:3,type:1,param:'联赛开始',time:'2026-12-02 10:00:00'}"));
+        }))
+        {
+            game.Until(() => GameData.m_PrizeCenter.Count == 1, "the prize centre");
+            Assert.Equal("丽丽", game.Text(Map + "m_Label_UserName"));
+            Assert.Equal("3.海边度假", game.Text(Map + "m_MissionName_Label"));
+            Assert.Equal("2/3", game.Text(Map + "m_Label_Unlock"));
+            Assert.True(Shown(Map + "m_Icon_S"));
+            Assert.False(Shown(Map + "m_Icon_A") || Shown(Map + "m_Icon_SS"));
+            Assert.Equal(game.Server.State["activities"].Count(a => (DateTime)a["end"] > DateTime.Now), ActivitiesHelper.InStance().mActivities.Count);
+            Assert.Equal(3, HeartArenaHelper.InStance().mTicket);
+            Assert.Equal(2, GameData.m_MessageCenter.Count);
+            Assert.Equal(3, GameData.m_nMessageMax);
+            Assert.Equal("新手礼包", GameData.m_PrizeCenter[0].desc);
+            Assert.Equal(1000, GameData.m_PrizeCenter[0].item[0].GetHLex());
+            // stage 3 cleared and today's login prize not taken: the 7-day prize opens
+            game.Until(() => Shown("Panel-LogInPrize"), "the 7-day prize");
+            game.Until(() => Shown(Map + "Activities/m_Button_PrizeCenter"), "the prize-centre button");
+
+            // a later entry asks only for what came after the highest numbers held
+            game.Server.State["power"] = 17;
+            ((JArray)game.Server.State["tidings"]).Add(JObject.Parse("{indx:4,type:6,param:'维护通知',time:'2026-12-03 10:00:00'}"));
+            ((JArray)game.Server.State["prizes"]).Add(JObject.Parse("{flag:2,origin:2,desc:'比赛奖励',time:'',item:[{type:2,param:655360}]}"));
+            WorldMap.m_ftLastMsgCenterTime = -3600f;
+            Program.Find("Panel-WorldMapWindow").SendMessage("Reset");
+            game.Until(() => GameData.m_PrizeCenter.Count == 2, "the new prize");
+            Assert.Equal(3, GameData.m_MessageCenter.Count);
+            Assert.Equal(4, GameData.m_nMessageMax);
+            Assert.Equal(2, GameData.m_nPrizeMax);
+            Assert.Equal(17, PlayerHelper.InStance().GetPower());
+        }
+    }
+
+    [Fact]
+    public void MapSwitchMovesBetweenMapsAndShowsEachUnlockCondition()
+    {
+        using (Game game = WorldMapOf(s =>
+        {
+            s["missions"] = JArray.Parse("[{id:1,score:100,avt:''}]");
+            s["maxpoint"] = 4;
+        }))
+        {
+            // on map 1's switch point: S condition, the girl facing right with the next-map arrow
+            game.Until(() => Shown("Level-WorldMap/m_Switch_Next_Obj"), "the next-map arrow");
+            Assert.Equal("切换地图", game.Text(Map + "m_MissionName_Label"));
+            Assert.Equal("1/3", game.Text(Map + "m_Label_Unlock"));
+            Assert.True(Shown(Map + "m_Icon_S") && Shown("Level-WorldMap/m_Right_Obj") && Shown("Level-WorldMap/m_Right_Idle"));
+
+            game.Click(Map + "Btn_MapSwitch");
+            game.Until(() => PlayerHelper.InStance().nMap == 2 && Shown("Level-WorldMap/m_Switch_Last_Obj"), "map 2");
+            Assert.Equal(5, GameData.m_nCurPoint);
+            Assert.True(Shown(Map + "m_Icon_SS") && !Shown(Map + "m_Icon_S"));
+            Assert.Equal("0/3", game.Text(Map + "m_Label_Unlock"));
+
+            // a stage point leads nowhere: nothing changes
+            GameData.m_nCurPoint = 6;
+            game.Click(Map + "Btn_MapSwitch");
+            game.Until(() => game.Text(Map + "m_MissionName_Label") == "4.面试新工作", "stage 4's title");
+            Engine.RunUntil(() => false, 2);
+            Assert.Equal(6, GameData.m_nCurPoint);
+
+            GameData.m_nCurPoint = 9;
+            game.Click(Map + "Btn_MapSwitch");
+            game.Until(() => PlayerHelper.InStance().nMap == 3, "map 3");
+            Assert.Equal(10, GameData.m_nCurPoint);
+            Assert.True(Shown(Map + "m_Icon_Attire") && !Shown(Map + "m_Icon_SS"));
+            Assert.EndsWith("/20", game.Text(Map + "m_Label_Unlock"));
+
+            // going back lands on the last point of the lower map
+            game.Click(Map + "Btn_MapSwitch");
+            game.Until(() => PlayerHelper.InStance().nMap == 2, "map 2 again");
+            Assert.Equal(9, GameData.m_nCurPoint);
+        }
+    }
+
+    [Fact]
+    public void SignInPopupsFollowTheServerAndTheCommentPromptShowsOncePerAccount()
+    {
+        using (Game game = WorldMapOf(s =>
+        {
+            s["missions"] = JArray.Parse("[{id:3,score:70,avt:''},{id:5,score:70,avt:''},{id:6,score:70,avt:''}]");
+            s["attend"]["day"] = 2;
+            s["attend"]["last"] = DateTime.Now.ToString("yyyy-MM-dd");
+        }))
+        {
+            game.Until(() => Shown("Panel-MonthPrizeWindow"), "the monthly sign-in");
+            Assert.Equal(2, MonthlyAttendHelper.InStance().mAttendInfos.Count);
+            Assert.True(Shown("Panel-CommentOn"));
+            Assert.Equal(1, PlayerPrefs.GetInt("testerCommentOn"));
+            // today's login prize is taken: no 7-day window
+            Assert.Equal(-1, DailyAttendHelper.InStance().mHasAttendToday);
+            Assert.False(Shown("Panel-LogInPrize"));
+
+            Program.Find("Panel-CommentOn").SetActive(false);
+            Program.Find("Panel-WorldMapWindow").SendMessage("Reset");
+            Engine.RunUntil(() => false, 1);
+            Assert.False(Shown("Panel-CommentOn"));
+        }
+    }
+
+    [Fact]
+    public void BackLeavesTheMapForTheStartWindow()
+    {
+        using (Game game = WorldMapOf(s => { }))
+        {
+            game.Click(Map + "Btn_Back");
+            Assert.False(Shown("Panel-WorldMapWindow"));
+            Assert.Equal(string.Empty, ShareManager.GetInit().mAccount);
+            game.Until(() => Shown("Panel-StartWindow"), "the start window");
+        }
+    }
+}
