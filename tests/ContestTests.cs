@@ -139,7 +139,7 @@ public class ContestTests
 
             game.Click(Week + "mUserBG/Scroll/Grid/Row/mBG");
             Assert.Equal("粉色小外套", game.Text(Week + "mAttireBG/Scroll/Grid/0/mLabelName"));
-            Assert.True(Shown(Week + "mAttireBG/Scroll/Grid/8"));
+            game.Until(() => Shown(Week + "mAttireBG/Scroll/Grid/8"), "the worn items");
             Assert.False(Shown(Week + "mAttireBG/Scroll/Grid/9"));
             game.Click(Week + "mAttireBG/Scroll/Grid/0/mBG");
             Assert.True(Shown("Panel-AttireInfo_Buy"));
@@ -161,6 +161,71 @@ public class ContestTests
             Assert.Equal("尚未有人参赛", game.Text("Panel-ConfirmWindow/m_Label_Text"));
             game.Click("Panel-ConfirmWindow/m_Button_OK");
             game.Until(() => Shown("Panel-Attire-Beauty") && !Shown("Panel-DayTaxisWindow"), "the lobby again");
+        }
+    }
+
+    [Fact]
+    public void TheThemeContestGivesItsThemesOrSaysWhyNotAndRanksItsPlayers()
+    {
+        using (Game game = OnMap())
+        {
+            game.Click("Panel-WorldMapWindow/mButtonMatch");
+            game.Until(() => Shown("Panel-MatchEntryWindow"), "the match entry");
+            game.Click("Panel-MatchEntryWindow/mButtonTheme");
+            Assert.True(Shown("Panel-Attire-Theme") && Shown("Panel-PrizeTip-Theme"));
+            game.Click("Panel-Attire-Theme/Btn_Join");
+            game.Until(() => Shown("Panel-StarCostWindow"), "the star cost window");
+            Assert.Equal(new[] { 101, 102 }, Base.GetInit().m_Theme_ID_Cache);
+
+            game.Server.State["competition"]["times"] = 3;
+            game.Click("Panel-Attire-Theme/Btn_Join");
+            game.Until(() => Shown("Panel-CueWindow"), "result 12");
+            Assert.Equal("今日主题赛次数已用完", game.Text("Panel-CueWindow/m_Label_Text"));
+            game.Server.State["maxpoint"] = 0;
+            game.Click("Panel-Attire-Theme/Btn_Join");
+            game.Until(() => game.Text("Panel-CueWindow/m_Label_Text") == "完成第3关后才能参加主题赛", "result 19");
+
+            game.Click("Panel-Attire-Theme/Btn_Taxis");
+            Transform rows = Program.Find("Panel-Theme-Taxis/m_PosObj").transform;
+            game.Until(() => rows.GetChild(0).gameObject.activeSelf, "the theme ranking");
+            Assert.Equal("甜美可爱小公主", rows.GetChild(0).GetComponent<ScoreTaxis_Element>().m_Name_Label.GetComponent<UILabel>().text);
+            Assert.Equal("450", rows.GetChild(0).GetComponent<ScoreTaxis_Element>().m_Score_Label.GetComponent<UILabel>().text);
+            Assert.Equal("300", rows.GetChild(1).GetComponent<ScoreTaxis_Element>().m_Score_Label.GetComponent<UILabel>().text);
+            Assert.False(rows.GetChild(2).gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void OutfitMagicTurnsTheChosenOutfitIntoTheResultCard()
+    {
+        const string Win = "Panel-AttireMagicWindow/";
+        using (Game game = OnMap())
+        {
+            GameObject magic = Base.GetInit().GetWindow("Panel-AttireMagicWindow");
+            magic.SendMessage("Reset");
+            // the outfit picker's message: the source card and the confirm text name it
+            magic.SendMessage("SetSrcClothingID", 4001u);
+            Assert.Equal("碎花连衣裙", game.Text(Win + "m_Src_Button/m_Name_Label"));
+            Assert.Equal("确定要对这件时装施展魔法吗？碎花连衣裙", game.Text(Win + "m_ToMagic_Button/m_Info_Label"));
+
+            game.Click(Win + "m_ToMagic_Button");
+            game.Until(() => Shown(Win + "m_Result_Card"), "the result card");
+            Assert.Equal("星空礼服", game.Text(Win + "m_Result_Card/m_Name_Label"));
+            Assert.Equal(80, (int)game.Server.State["gem"]);
+            Assert.Equal(80, PlayerHelper.InStance().GetGem());
+            JObject won = game.Server.State["clothes"].OfType<JObject>().First(c => (int)c["id"] == 4002);
+            Assert.Equal(2, (int)won["num"]);
+
+            game.Click(Win + "Btn_GetPrize");
+            game.Until(() => AttrireDepotHelper.InStance().FindAttireInstByID(4002).nNum == 2, "the depot");
+            Assert.True(Shown("Panel-ItemGetWindow"));
+            Assert.False(Shown(Win + "m_Result_Card"));
+
+            // a piece that has no magic is refused
+            magic.SendMessage("SetSrcClothingID", 8001u);
+            game.Click(Win + "m_ToMagic_Button");
+            game.Until(() => game.Text("Panel-ConfirmWindow/m_Label_Text") == "这件时装不能施展魔法", "the refusal");
+            Assert.Equal(80, (int)game.Server.State["gem"]);
         }
     }
 }

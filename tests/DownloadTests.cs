@@ -47,7 +47,6 @@ public class DownloadTests
             game.Until(() => game.Text(Rows + "choujiang/ProgressLab") == "已完成", "the lottery pack");
             Assert.True(Data("coat-2.unity3d") && Data("one-piece-dress-2.unity3d") && Data("deck-head-1.unity3d"));
             Assert.Equal("0%", game.Text(Rows + "huodong/ProgressLab"));
-            MapHelper.InStance().mMaxMap = 3;
 
             c = null;
             DownloadManager.GetInit().LoadTexture(1002, t => c = t);
@@ -62,7 +61,7 @@ public class DownloadTests
         using (Game game = WorldMap("mobile"))
         {
             game.Click("Panel-WorldMapWindow/DownResBtn");
-            game.Until(() => Program.Find("Panel-CueWindow").activeInHierarchy, "the warning");
+            game.Until(() => Program.Find("Panel-CueWindow").activeInHierarchy && Program.Find(Rows + "21~30") != null, "the warning");
             Assert.Equal("您现在处于运营商流量环境，下载需要消耗流量,是否需继续下载？", game.Text("Panel-CueWindow/m_Label_Text"));
             Assert.Equal(Color.red, Program.Find(Win + "TipsLab").GetComponent<UILabel>().color);
             Assert.False(Data("coat-2.unity3d"));

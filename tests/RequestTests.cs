@@ -23,6 +23,7 @@ public class RequestTests
         game.Server.State["name"] = "丽丽";
         game.Start();
         game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the start");
+        Engine.Run(1f, true);   // the world map's entry requests are answered before the server is stopped
         return game;
     }
 

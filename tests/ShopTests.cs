@@ -11,12 +11,9 @@ public class ShopTests
 {
     const string Shop = "Panel-AinShop/";
 
-    /// <summary>A known player on the world map, with the server's state seeded first; the shop helpers start empty.</summary>
+    /// <summary>A known player on the world map with the depot loaded, the server's state seeded first.</summary>
     static Game OnMap(Action<JObject> seed)
     {
-        foreach (Type t in new[] { typeof(Singleton<ShopHelper>), typeof(Singleton<AttrireDepotHelper>), typeof(Singleton<PlayerMissionHelper>) })
-            t.GetField("pInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-        WorldMap.m_ftLastMsgCenterTime = -3600f;
         Game game = new Game();
         game.Server.State["name"] = "丽丽";
         seed(game.Server.State);

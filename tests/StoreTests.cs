@@ -11,11 +11,9 @@ public class StoreTests
     const string Map = "Panel-WorldMapWindow";
     const string Lucky = "Panel-LuckyRollWindow";
 
-    /// <summary>A known player on the world map, with the server's state seeded first; the store helpers start empty.</summary>
+    /// <summary>A known player on the world map, with the server's state seeded first.</summary>
     static Game OnMap(Action<JObject> seed)
     {
-        foreach (Type t in new[] { typeof(Singleton<LuckyRoulHelper>), typeof(Singleton<StoreHelper>), typeof(Singleton<GroupBuyHelper>), typeof(Singleton<AttrireDepotHelper>) })
-            t.GetField("pInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Game game = new Game();
         game.Server.State["name"] = "丽丽";
         seed(game.Server.State);
@@ -201,6 +199,7 @@ public class StoreTests
         const string W = "Panel-WholeSaleWindow";
         using (Game game = OnMap(s => { }))
         {
+            game.Until(() => Singleton<ActivitiesHelper>.InStance().FindActivity(EAcitivityType.EActivity_BeautyGroup) != null, "the activities");
             Open(game, "Btn_GroupBuy", W);
             game.Until(() => game.Text(W + "/m_ElementList[0]/m_Label_Name") == "星空礼服*1", "the goods");
             Assert.False(Program.Find(W + "/m_ElementList[3]").activeSelf);

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Outfit magic screen; this code only resets the cards and shows the result.
+/// Outfit magic screen: the chosen outfit on the source button, the magic for gems, the result card and
+/// the prize taken into the depot.
 /// </summary>
 public class AttireMagicWindow : MonoBehaviour
 {
@@ -14,6 +16,8 @@ public class AttireMagicWindow : MonoBehaviour
     public GameObject m_Exit_Button;
 
     AttireTle m_MagicResult = new AttireTle();
+    uint m_nSrcID = 0;
+    ItemDesc m_Prize = null;
 
 
     public List<GameObject> m_Card_List = new List<GameObject>();
@@ -46,10 +50,41 @@ public class AttireMagicWindow : MonoBehaviour
 
     void SetSrcClothingID(uint nID)
     {
+        m_nSrcID = nID;
+        m_Src_Button.SendMessage("SetData", (int)nID, SendMessageOptions.DontRequireReceiver);
+
+        // 施法按钮上的确认文字写明所选时装
+        m_ToMagic_Button.SetActive(true);
+        m_ToMagic_Button.SendMessage("Reset", AttireTleHelper.InStance().FindAttireTle((int)nID).strName, SendMessageOptions.DontRequireReceiver);
     }
 
     void ToMagic()
     {
+        CSAskMagicRoomExeMI req = new CSAskMagicRoomExeMI();
+        req.uid = PlayerHelper.InStance().mUID;
+        req.id = (int)m_nSrcID;
+        UnityHttpHelper.InStance().Post(req, 10000, delegate(JObject resp)
+        {
+            int nResult = (int)resp["result"];
+            if (nResult != 2)
+            {
+                GameData.ShowNotice(nResult);
+                return;
+            }
+            int nCost = (int)resp["cost"];
+            PlayerHelper.InStance().SetGem(PlayerHelper.InStance().GetGem() - nCost);
+            m_GemCostLabel.GetComponent<UILabel>().text = nCost.ToString();
+
+            m_Prize = resp["item"].ToObject<ItemDesc>();
+            m_MagicResult = AttireTleHelper.InStance().FindAttireTle(m_Prize.GetHLex());
+            m_ToMagic_Button.SetActive(false);
+            m_Exit_Button.SetActive(false);
+
+            // 变身闪光之后亮出结果
+            Base.GetInit().GetWindow("Panel-WhiteCover").SetActive(true);
+            Base.GetInit().GetWindow("Panel-WhiteCover").SendMessage("Reset", 1, SendMessageOptions.DontRequireReceiver);
+            Invoke("MagicEnd", 1.0f);
+        });
     }
 
     void MagicEnd()
@@ -64,7 +99,16 @@ public class AttireMagicWindow : MonoBehaviour
         m_Result_Card.SendMessage("SetData", m_MagicResult.nItemID, SendMessageOptions.DontRequireReceiver);
     }
 
+    // 领取:结果已由服务器放进衣橱,刷新本地衣橱并提示获得
     void GetPrize()
     {
+        if (m_Prize == null)
+        {
+            return;
+        }
+        GameData.ShowItemGet(m_Prize);
+        m_Prize = null;
+        AttrireDepotHelper.InStance().OnAskClothDepotPromotion(delegate(JObject resp) { });
+        Reset();
     }
 }

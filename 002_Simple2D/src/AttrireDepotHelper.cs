@@ -44,6 +44,21 @@ public class AttrireDepotHelper : Singleton<AttrireDepotHelper>
         }
     }
 
+    // 获得时装:已有的加数量,没有的作为新时装
+    public void AddAttire(int nID, int nNum)
+    {
+        AttireInst inst = FindAttireInstByID(nID);
+        if (inst == null)
+        {
+            inst = new AttireInst();
+            inst.nID = nID;
+            inst.nNewFlag = 1;
+            inst.nActiveFlag = 1;
+            mDepot[nID] = inst;
+        }
+        inst.nNum += nNum;
+    }
+
     // 请求更新时装柜时装信息
     public void OnAskClothDepotPromotion(Action<JObject> callback)
     {

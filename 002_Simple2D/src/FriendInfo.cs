@@ -198,19 +198,7 @@ public class FriendInfo : MonoBehaviour {
 	/// </summary>
 	void OpenDeleteUI()
 	{
-		int friendNum = 0;
-		// Friend limit is 15 below VIP 3, then 5 more per level: VIP 4 allows 25.
-		if(Singleton<PlayerHelper>.InStance().mVip < 3) {
-			friendNum = 15;
-		} else {
-			friendNum = 15 + (Singleton<PlayerHelper>.InStance().mVip - 2) * 5;
-		}
-
-		if(friendWindow.GetFriendNum() >= friendNum)
-		{
-			CueWindow.GetInit().Open("您的好友达到了上线,增加VIP等级可增加更多的好友哦~", E_CueType.OneButton, null, null, "确定","取消",null);
-		}
-		else if(Singleton<PlayerHelper>.InStance().mName == curInfo.name)
+		if(Singleton<PlayerHelper>.InStance().mName == curInfo.name)
 		{
 			CueWindow.GetInit().Open("不能删除自己哦~", E_CueType.OneButton, null, null, "确定","取消",null);
 		}
@@ -240,6 +228,20 @@ public class FriendInfo : MonoBehaviour {
 		if(Singleton<PlayerHelper>.InStance().mName == curInfo.name)
 		{
 			CueWindow.GetInit().Open("不能添加自己为好友哦~", E_CueType.OneButton, null, null, "确定","取消",null);
+			return;
+		}
+
+		int friendNum = 0;
+		// Friend limit is 15 below VIP 3, then 5 more per level: VIP 4 allows 25.
+		if(Singleton<PlayerHelper>.InStance().mVip < 3) {
+			friendNum = 15;
+		} else {
+			friendNum = 15 + (Singleton<PlayerHelper>.InStance().mVip - 2) * 5;
+		}
+
+		if(friendWindow.GetFriendNum() >= friendNum)
+		{
+			CueWindow.GetInit().Open("您的好友达到了上线,增加VIP等级可增加更多的好友哦~", E_CueType.OneButton, null, null, "确定","取消",null);
 			return;
 		}
 

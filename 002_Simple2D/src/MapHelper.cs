@@ -11,10 +11,8 @@ public class MapHelper : Singleton<MapHelper>
     private Dictionary<int, MissionMap> mMaps;
     private Dictionary<int, MissionPoint> mPoints;
 
-    private void Load()
+    public MapHelper()
     {
-        if (mMaps != null)
-            return;
         mMaps = new Dictionary<int, MissionMap>();
         mPoints = new Dictionary<int, MissionPoint>();
         TextAsset txt = Resources.Load("MissionMap", typeof(TextAsset)) as TextAsset;
@@ -32,7 +30,6 @@ public class MapHelper : Singleton<MapHelper>
     // 地图数据,达成数按玩家的关卡评价(或衣服数)算出
     public MissionMap FindMissionMap(int nMap)
     {
-        Load();
         MissionMap map;
         if (!mMaps.TryGetValue(nMap, out map))
             return null;
@@ -59,7 +56,6 @@ public class MapHelper : Singleton<MapHelper>
 
     public MissionPoint FindMapMissionPoint(int nPoint)
     {
-        Load();
         MissionPoint point;
         return mPoints.TryGetValue(nPoint, out point) ? point : null;
     }

@@ -59,7 +59,7 @@ public class PlayerHelper : Singleton<PlayerHelper>
     public int GetPower() { return mPower; }
     public void SetPower(int power) { mPower = power; }
 
-    //获得物品:金钱、宝石、体力的数量在高位
+    //获得物品:金钱、宝石、体力的数量在高位;时装的高位是id,低位是数量
     public void AddItem(ItemDesc item)
     {
         switch ((EGameItemType)item.type)
@@ -72,6 +72,9 @@ public class PlayerHelper : Singleton<PlayerHelper>
                 break;
             case EGameItemType.EITEM_TYPE_POWER:
                 mPower += item.GetHLex();
+                break;
+            case EGameItemType.EITEM_TYPE_ATTIRE:
+                Singleton<AttrireDepotHelper>.InStance().AddAttire(item.GetHLex(), item.GetLLex());
                 break;
             case EGameItemType.EITEM_TYPE_POWERLIMIT:
                 mPowerMax += item.GetHLex();

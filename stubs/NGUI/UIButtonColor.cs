@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIButtonColor: the button's visual state.
+// Stand-in for NGUI's UIButtonColor: the button's visual state and its default colour.
 using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
@@ -6,6 +6,7 @@ public class UIButtonColor : MonoBehaviour
     public enum State { Normal, Hover, Pressed, Disabled }
 
     public State state = State.Normal;
+    public Color defaultColor = Color.white;
 
     public void SetState(State newState, bool immediate)
     {

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIInput: the typed text, shown on its label.
+// Stand-in for NGUI's UIInput: the typed text, shown on its label, and whether it has the focus.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -13,4 +13,5 @@ public class UIInput : MonoBehaviour
     }
 
     public string text { get { return value; } set { this.value = value; } }
+    public bool isSelected { get; set; }
 }
