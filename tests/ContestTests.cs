@@ -34,11 +34,6 @@ public class ContestTests
         game.Until(() => game.Text("Panel-Attire-Beauty/mLabelTheme") == "春日约会", "the theme");
     }
 
-    static JObject Other(Game game, string uid)
-    {
-        return game.Server.State["others"].OfType<JObject>().First(o => (string)o["uid"] == uid);
-    }
-
     [Fact]
     public void JoiningFromTheLobbyPutsTheOutfitIntoTodaysRanking()
     {
