@@ -2,6 +2,7 @@ using System;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 /// <summary>
 /// The events window and its pages, the feast suit exchange and the first top-up gift, reached from the world map.
@@ -11,23 +12,10 @@ public class ActivitiesTests
     const string Map = "Panel-WorldMapWindow/";
     const string Hub = "Panel-HuoDong/m_WindowList[0]/";
 
-    /// <summary>A named player on the world map with the server's state seeded first; the activity helpers start empty.</summary>
-    static Game OnMap(Action<JObject> seed)
+    /// <summary>A named player on the world map, once the activity list is in.</summary>
+    static Game WithEvents(Action<JObject> seed = null)
     {
-        foreach (Type t in new[] { typeof(Singleton<ActivitiesHelper>), typeof(Singleton<OnlineGiftHelper>), typeof(Singleton<MissionGiftHelper>), typeof(Singleton<InvestContentHelper>),
-            typeof(Singleton<FeastSuitHelper>), typeof(Singleton<StoreHelper>), typeof(Singleton<AttrireDepotHelper>) })
-            t.GetField("pInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-        typeof(OnLineGiftTime).GetField("m_nCurGiftID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
-        WorldMap.m_ftLastMsgCenterTime = -3600f;
-        GameData.m_MessageCenter.Clear();
-        GameData.m_PrizeCenter.Clear();
-        GameData.m_nMessageMax = 0;
-        GameData.m_nPrizeMax = 0;
-        Game game = new Game();
-        game.Server.State["name"] = "丽丽";
-        seed(game.Server.State);
-        game.Start();
-        game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the world map");
+        Game game = OnMap(seed);
         game.Until(() => ActivitiesHelper.InStance().mActivities.Count > 0, "the activity list");
         return game;
     }
@@ -35,18 +23,8 @@ public class ActivitiesTests
     static void OpenPage(Game game, string tab)
     {
         game.Click(Map + "Btn_HuoDong");
-        game.Until(() => Program.Find("Panel-HuoDong").activeInHierarchy, "the events window");
+        game.Until(() => Shown("Panel-HuoDong"), "the events window");
         game.Click(Hub + "Part/Grid/" + tab);
-    }
-
-    static bool Shown(string path) { return Program.Find(path).activeInHierarchy; }
-
-    static JObject Ask(Game game, Action<Action<JObject>> ask)
-    {
-        JObject reply = null;
-        ask(r => reply = r);
-        game.Until(() => reply != null, "the reply");
-        return reply;
     }
 
     static void End(JObject s, int id, double seconds)
@@ -58,7 +36,7 @@ public class ActivitiesTests
     [Fact]
     public void EventsWindowShowsTheRunningActivitiesOnly()
     {
-        using (Game game = OnMap(s => { End(s, 12, -60); s["enliven"]["flag"] = 0; }))
+        using (Game game = WithEvents(s => { End(s, 12, -60); s["enliven"]["flag"] = 0; }))
         {
             game.Until(() => GameData.m_PrizeCenter.Count == 1, "the prize centre");
             // liveness prize 1 is reached (20 of 35 points) and not taken: both badges show
@@ -87,7 +65,7 @@ public class ActivitiesTests
     [Fact]
     public void TheActivityTheServerNamesPopsUpOnEntering()
     {
-        using (Game game = OnMap(s => { s["missions"] = JArray.Parse("[{id:15,score:90,avt:''}]"); s["actshow"] = 21; }))
+        using (Game game = WithEvents(s => { s["missions"] = JArray.Parse("[{id:15,score:90,avt:''}]"); s["actshow"] = 21; }))
         {
             game.Until(() => Shown(Hub + "mClothObj"), "the popup");
             Assert.Equal("冬日时装节", game.Text(Hub + "mClothObj/mLabelTitle"));
@@ -99,7 +77,7 @@ public class ActivitiesTests
     [Fact]
     public void StageClearDayIsClaimedOnceAfterItsStage()
     {
-        using (Game game = OnMap(s => s["missions"] = JArray.Parse("[{id:1,score:92,avt:''}]")))
+        using (Game game = WithEvents(s => s["missions"] = JArray.Parse("[{id:1,score:92,avt:''}]")))
         {
             string day = Hub + "m_WindowList[0]/m_ElementList[";
             OpenPage(game, "LevelPrize");
@@ -117,15 +95,15 @@ public class ActivitiesTests
             Assert.Equal(1, Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(1002).nNum);
             Assert.Throws<ArgumentException>(() => game.Click(day + "0]/m_Button_BG"));
             // the server gives each day once, and only on its day
-            Assert.Equal(82, (int)Ask(game, cb => Singleton<MissionGiftHelper>.InStance().OnAskGetMissionGift(1, cb))["result"]);
-            Assert.Equal(81, (int)Ask(game, cb => Singleton<MissionGiftHelper>.InStance().OnAskGetMissionGift(2, cb))["result"]);
+            Assert.Equal(82, (int)game.Ask(cb => Singleton<MissionGiftHelper>.InStance().OnAskGetMissionGift(1, cb))["result"]);
+            Assert.Equal(81, (int)game.Ask(cb => Singleton<MissionGiftHelper>.InStance().OnAskGetMissionGift(2, cb))["result"]);
         }
     }
 
     [Fact]
     public void OnlineGiftCountsDownThenIsClaimedOnce()
     {
-        using (Game game = OnMap(s => s["onlinegift"]["gifts"][0]["time"] = 5))
+        using (Game game = WithEvents(s => s["onlinegift"]["gifts"][0]["time"] = 5))
         {
             string page = Hub + "m_WindowList[8]/";
             game.Until(() => Singleton<OnlineGiftHelper>.InStance().mOnlineGifts.Count == 3, "the online gifts");
@@ -133,7 +111,7 @@ public class ActivitiesTests
             game.Until(() => game.Text(page + "m_Label_Time") != "", "the countdown");
             Assert.Matches("^00:00:0[0-5]$", game.Text(page + "m_Label_Time"));
             Assert.Throws<ArgumentException>(() => game.Click(page + "m_Button_GetPrize"));
-            Assert.Equal(81, (int)Ask(game, cb => Singleton<OnlineGiftHelper>.InStance().OnAskOnlineGiftPrize(1, cb))["result"]);
+            Assert.Equal(81, (int)game.Ask(cb => Singleton<OnlineGiftHelper>.InStance().OnAskOnlineGiftPrize(1, cb))["result"]);
             game.Until(() => game.Text(page + "m_Label_Time") == "领取", "the gift's time");
             Assert.True(Shown(page + "m_GetSign"));
             game.Click(page + "m_Button_GetPrize");
@@ -147,7 +125,7 @@ public class ActivitiesTests
     [Fact]
     public void InvestmentStakesGemsAndOpensThePayTipWhenShort()
     {
-        using (Game game = OnMap(s => s["gem"] = 120))
+        using (Game game = WithEvents(s => s["gem"] = 120))
         {
             string page = Hub + "m_WindowList[1]/";
             OpenPage(game, "Invest");
@@ -172,7 +150,7 @@ public class ActivitiesTests
     [Fact]
     public void ActivityButtonsCountDownInDaysThenInHours()
     {
-        using (Game game = OnMap(s => { End(s, 12, 2 * 86400 + 3600); End(s, 11, 3725); }))
+        using (Game game = WithEvents(s => { End(s, 12, 2 * 86400 + 3600); End(s, 11, 3725); }))
         {
             game.Until(() => game.Text(Map + "Activities/m_Button_Invest/m_Label_Time") != "", "the invest countdown");
             Assert.Equal("剩余2天", game.Text(Map + "Activities/m_Button_Invest/m_Label_Time"));
@@ -183,7 +161,7 @@ public class ActivitiesTests
     [Fact]
     public void FeastSuitIsExchangedForMaterialOnce()
     {
-        using (Game game = OnMap(s => { }))
+        using (Game game = WithEvents())
         {
             const string W = "Panel-FeastSuitWindow/";
             game.Click(Map + "mButtonFeastSuit");
@@ -211,7 +189,7 @@ public class ActivitiesTests
     [Fact]
     public void FirstChargePaysUnpaidBelowTheSumAndClaimsAboveIt()
     {
-        using (Game game = OnMap(s => s["payrmbnew"] = 100))
+        using (Game game = WithEvents(s => s["payrmbnew"] = 100))
         {
             const string W = "Panel-FirstChargeWindow/";
             game.Click(Map + "Activities/m_Button_FirstCharge");
@@ -229,8 +207,8 @@ public class ActivitiesTests
             Assert.Equal(150, (int)game.Server.State["gem"]);
             Assert.Equal(150, Singleton<PlayerHelper>.InStance().GetGem());
             Assert.Throws<ArgumentException>(() => game.Click(W + "m_Button_Get_0"));
-            Assert.Equal(81, (int)Ask(game, cb => UnityHttpHelper.InStance().Post(new CSAskWealGiftPrize { wealid = 5001 }, 10000, cb))["result"]);
-            Assert.Equal(82, (int)Ask(game, cb => UnityHttpHelper.InStance().Post(new CSAskWealGiftPrize { wealid = 5000 }, 10000, cb))["result"]);
+            Assert.Equal(81, (int)game.Ask(cb => UnityHttpHelper.InStance().Post(new CSAskWealGiftPrize { wealid = 5001 }, 10000, cb))["result"]);
+            Assert.Equal(82, (int)game.Ask(cb => UnityHttpHelper.InStance().Post(new CSAskWealGiftPrize { wealid = 5000 }, 10000, cb))["result"]);
         }
     }
 }

@@ -3,28 +3,10 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class ContestTests
 {
-    /// <summary>A named player on the world map, with the server state seeded first.</summary>
-    static Game OnMap(Action<JObject> seed = null)
-    {
-        AttireBeautyWindow.mEndTime = DateTime.MinValue;
-        PlayerHelper.InStance().mName = string.Empty;
-        Game game = new Game();
-        game.Server.State["name"] = "丽丽";
-        if (seed != null) seed(game.Server.State);
-        game.Start();
-        game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the world map");
-        return game;
-    }
-
-    static bool Shown(string path)
-    {
-        try { return Program.Find(path).activeInHierarchy; }
-        catch (ArgumentException) { return false; }
-    }
-
     /// <summary>World map, match entry, then the beauty contest lobby with its theme.</summary>
     static void ToLobby(Game game)
     {
@@ -58,7 +40,7 @@ public class ContestTests
             game.Click("Panel-MatchShare/mButtonConfirm");
             game.Until(() => Shown("Panel-Attire-Beauty") && !Shown("Panel-MatchShare"), "the lobby again");
             game.Click("Panel-Attire-Beauty/mButtonTodayTaxis");
-            game.Until(() => Shown("Panel-DayTaxisWindow/Scroll/Grid/Row"), "today's ranking");
+            game.Until(() => Shown("Panel-DayTaxisWindow/Scroll/Grid/Row") && Shown("Panel-DayTaxisWindow/mAinTaxis"), "today's ranking");
             Assert.Equal("No.1 小美", game.Text("Panel-DayTaxisWindow/Scroll/Grid/Row/mLabelName"));
             Assert.Equal("No.4 丽丽", game.Text("Panel-DayTaxisWindow/Scroll/Grid/2/mLabelName"));
             Assert.Equal("No.4", game.Text("Panel-DayTaxisWindow/mAinTaxis"));

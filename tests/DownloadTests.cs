@@ -1,28 +1,19 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class DownloadTests
 {
     const string Win = "Panel-WorldMapWindow/DownResWindow/";
     const string Rows = Win + "curTable/";
 
-    static Game WorldMap(string network)
-    {
-        Game game = new Game();
-        game.Server.State["name"] = "丽丽";
-        Engine.Device["network"] = network;
-        game.Start();
-        game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the world map");
-        return game;
-    }
-
     static bool Data(string file) { return File.Exists(Path.Combine(Application.persistentDataPath, file)); }
 
     [Fact]
     public void DownloadWindowFetchesTheListsAndPacksIntoTheDataFolder()
     {
-        using (Game game = WorldMap("wifi"))
+        using (Game game = OnMap())
         {
             // 图标:下载前来自 StreamingAssets,没有的给错误图;同一图标加载中的第二个请求也拿到图
             Texture a = null, b = null, c = null;
@@ -58,10 +49,10 @@ public class DownloadTests
     [Fact]
     public void OnMobileDataTheWarningAsksFirst()
     {
-        using (Game game = WorldMap("mobile"))
+        using (Game game = OnMap(s => Engine.Device["network"] = "mobile"))
         {
             game.Click("Panel-WorldMapWindow/DownResBtn");
-            game.Until(() => Program.Find("Panel-CueWindow").activeInHierarchy && Program.Find(Rows + "21~30") != null, "the warning");
+            game.Until(() => Shown("Panel-CueWindow") && Program.Find(Rows + "21~30") != null, "the warning");
             Assert.Equal("您现在处于运营商流量环境，下载需要消耗流量,是否需继续下载？", game.Text("Panel-CueWindow/m_Label_Text"));
             Assert.Equal(Color.red, Program.Find(Win + "TipsLab").GetComponent<UILabel>().color);
             Assert.False(Data("coat-2.unity3d"));
@@ -70,7 +61,7 @@ public class DownloadTests
             game.Click("Panel-CueWindow/m_Button_OK");
             game.Click(Rows + "21~30/DownBtn");
             game.Until(() => Program.Find(Win + "curTable").transform.childCount == 2, "the pack's row to go");
-            Assert.False(Program.Find("Panel-CueWindow").activeInHierarchy);
+            Assert.False(Shown("Panel-CueWindow"));
             Assert.True(Data("coat-2.unity3d"));
         }
     }

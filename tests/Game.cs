@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using GameServerStub;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,22 +16,36 @@ using Xunit;
 /// </summary>
 public sealed class Game : IDisposable
 {
-    static readonly string PatchCheckSum = ServerInfo.GetInit().PatchCheckSum;
     public readonly GameServer Server;
     public GameObject UI;
 
     public Game()
     {
         Engine.Echo = false;
-        Engine.ProjectRoot = System.IO.Path.GetFullPath(typeof(Game).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
-            .Cast<System.Reflection.AssemblyMetadataAttribute>().First(a => a.Key == "ProjectRoot").Value);
+        Engine.ProjectRoot = Path.GetFullPath(typeof(Game).Assembly.GetCustomAttributes(typeof(AssemblyMetadataAttribute), false)
+            .Cast<AssemblyMetadataAttribute>().First(a => a.Key == "ProjectRoot").Value);
         Engine.Reset();
-        // a fresh start, as in a new process: the game's helpers are made anew
+        // a fresh start, as in a new process: the game's helpers are made anew and its statics hold their first values
         foreach (Type t in typeof(Base).Assembly.GetTypes())
             if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
-                t.BaseType.GetField("pInstance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
-        // a fresh start: the world map's message centre (asked at most once a minute) has not been asked yet
+                SetStatic(t.BaseType, "pInstance", null);
+        SetStatic(typeof(ServerInfo), "pInit", null);
         WorldMap.m_ftLastMsgCenterTime = -3600f;
+        GameData.m_nCurPoint = 0;
+        GameData.m_Avt = new AvtData();
+        GameData.m_MessageCenter = new List<LadiesTidings>();
+        GameData.m_PrizeCenter = new List<LaidesPrize>();
+        GameData.m_nMessageMax = 0;
+        GameData.m_nPrizeMax = 0;
+        AttireBeautyWindow.mBeautyTheme = string.Empty;
+        AttireBeautyWindow.mEndTime = DateTime.MinValue;
+        AttireAbate.m_nAbate = 10;
+        CommonData.bGet1v1TicketInfo = false;
+        VipEntryWindow.m_nSrc = 0;
+        SetStatic(typeof(VipEntryWindow), "m_nButtonIndex", 0);
+        SetStatic(typeof(VipEntryWindow), "m_nVipLv", 1);
+        SetStatic(typeof(OnLineGiftTime), "m_nCurGiftID", 0);
+        SetStatic(typeof(OnLineGiftTime), "m_CurTime", new DateTime());
         Server = new GameServer(Path.Combine(Engine.ProjectRoot, "stubs", "GameServer"));
         int port = Server.Start(0);
         Engine.DataPath = Path.Combine(Path.GetTempPath(), "dressup-test-" + Guid.NewGuid().ToString("N"));
@@ -36,7 +53,54 @@ public sealed class Game : IDisposable
         Engine.Hosts["res.example"] = "127.0.0.1:" + port;
         Engine.Device["account"] = "tester";
         Engine.Device["network"] = "wifi";
-        ServerInfo.GetInit().PatchCheckSum = PatchCheckSum;
+    }
+
+    static void SetStatic(Type type, string field, object value)
+    {
+        type.GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value);
+    }
+
+    /// <summary>A named player signs in and reaches the world map, the server's state seeded before the start.</summary>
+    public static Game OnMap(Action<JObject> seed = null)
+    {
+        Game game = new Game();
+        game.Server.State["name"] = "丽丽";
+        if (seed != null) seed(game.Server.State);
+        game.Start();
+        game.Until(() => Shown("Panel-WorldMapWindow"), "the world map");
+        return game;
+    }
+
+    /// <summary>A new player signs in and reaches the name screen.</summary>
+    public static Game NameScreen()
+    {
+        Game game = new Game().Start();
+        game.Until(() => Shown("Panel-UserName"), "the name screen");
+        return game;
+    }
+
+    /// <summary>Whether the object at path is on screen: a window not made (or deleted) is not; inside a window the path must lead to an object.</summary>
+    public static bool Shown(string path)
+    {
+        try { Program.Find(path.Split('/')[0]); }
+        catch (ArgumentException) { return false; }
+        return Program.Find(path).activeInHierarchy;
+    }
+
+    /// <summary>Sends a request through the game's helper and runs frames until the reply is in.</summary>
+    public JObject Ask(Action<Action<JObject>> ask)
+    {
+        JObject reply = null;
+        ask(r => reply = r);
+        Until(() => reply != null, "the reply");
+        return reply;
+    }
+
+    /// <summary>How many of the cloth the server holds for the player.</summary>
+    public int Held(int cloth)
+    {
+        JToken c = Server.State["clothes"].FirstOrDefault(x => (int)x["id"] == cloth);
+        return c == null ? 0 : (int)c["num"];
     }
 
     /// <summary>Starts the first scene, as stubs/Player does.</summary>
@@ -54,7 +118,7 @@ public sealed class Game : IDisposable
     /// <summary>Runs frames until the condition holds, then one more (for Start); fails the test after ten seconds.</summary>
     public void Until(Func<bool> condition, string what)
     {
-        Assert.True(Engine.RunUntil(() => { try { return condition(); } catch (System.ArgumentException) { return false; } }, 10), "timed out waiting for " + what + "\n" + string.Join("\n", Engine.Log));
+        Assert.True(Engine.RunUntil(() => { try { return condition(); } catch (ArgumentException) { return false; } }, 10), "timed out waiting for " + what + "\n" + string.Join("\n", Engine.Log));
         Engine.Step(1f / 30f);
     }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class HotPatchTests
 {
@@ -44,9 +45,8 @@ public class HotPatchTests
     [Fact]
     public void DownloadedPatchIsWrittenToTheDataFolderAndKept()
     {
-        using (Game game = new Game().Start())
+        using (Game game = NameScreen())
         {
-            game.Until(() => Program.Find("Panel-UserName").activeInHierarchy, "the update and sign-in");
             Assert.Equal("1.0.1", File.ReadAllText(DataFile("patch_version.txt")));
             Assert.True(File.Exists(DataFile("tips.txt")));
             Assert.True(File.Exists(DataFile("1.0.1-android.patch")));
@@ -60,7 +60,7 @@ public class HotPatchTests
         {
             PlaceLocally(Patch("a.txt=local"));
             game.Start();
-            game.Until(() => Program.Find("Panel-UserName").activeInHierarchy, "the update and sign-in");
+            game.Until(() => Shown("Panel-UserName"), "the update and sign-in");
             Assert.Equal("local", File.ReadAllText(DataFile("a.txt")));
         }
     }
@@ -99,7 +99,7 @@ public class HotPatchTests
             string outside = Path.Combine(Path.GetDirectoryName(Engine.DataPath), Path.GetFileName(Engine.DataPath) + "-escaped.txt");
             PlaceLocally(Patch("../" + Path.GetFileName(outside) + "=evil", "ok.txt=good"));
             game.Start();
-            game.Until(() => Program.Find("Panel-UserName").activeInHierarchy, "the update and sign-in");
+            game.Until(() => Shown("Panel-UserName"), "the update and sign-in");
             Assert.False(File.Exists(outside));
             Assert.Equal("good", File.ReadAllText(DataFile("ok.txt")));
         }

@@ -5,24 +5,13 @@ using System.Threading;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class RequestTests
 {
-    static JObject Ask(Game game, int timeout)
-    {
-        JObject reply = null;
-        CSAskLadyInfo req = new CSAskLadyInfo();
-        req.uid = "tester";
-        UnityHttpHelper.InStance().Post(req, timeout, resp => reply = resp);
-        return reply;
-    }
-
     static Game Started()
     {
-        Game game = new Game();
-        game.Server.State["name"] = "丽丽";
-        game.Start();
-        game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the start");
+        Game game = OnMap();
         Engine.Run(1f, true);   // the world map's entry requests are answered before the server is stopped
         return game;
     }
@@ -52,7 +41,7 @@ public class RequestTests
             game.Server.Stop();
             JObject reply = null;
             UnityHttpHelper.InStance().Post(new CSAskLadyInfo { uid = "tester" }, 10000, resp => reply = resp);
-            game.Until(() => Program.Find("Panel-CueWindow").activeInHierarchy, "the network error");
+            game.Until(() => Shown("Panel-CueWindow"), "the network error");
             Assert.Equal("网络通讯异常", game.Text("Panel-CueWindow/m_Label_Text"));
             Assert.Equal("重试", game.Text("Panel-CueWindow/m_Button_OK/m_Label_OK"));
             game.Server.Start(port);
@@ -70,7 +59,7 @@ public class RequestTests
             game.Server.Stop();
             bool answered = false;
             UnityHttpHelper.InStance().Post(new CSAskLadyInfo { uid = "tester" }, 10000, resp => answered = true);
-            game.Until(() => Program.Find("Panel-CueWindow").activeInHierarchy, "the network error");
+            game.Until(() => Shown("Panel-CueWindow"), "the network error");
             game.Click("Panel-CueWindow/m_Button_Cancel");
             Engine.Run(0.5f, false);
             Assert.False(answered);
@@ -106,13 +95,13 @@ public class RequestTests
             FakeServer(game, Base64Util.Encode("{\"result\":2}"), 3000);
             bool answered = false;
             UnityHttpHelper.InStance().PostLit(new CSAskLadyInfo(), 300, resp => answered = true);
-            game.Until(() => Program.Find("Panel-CueWindow").activeInHierarchy, "the timeout");
+            game.Until(() => Shown("Panel-CueWindow"), "the timeout");
             Assert.Contains("Error: 请求失败:timeout", Engine.Log);
             game.Click("Panel-CueWindow/m_Button_Cancel");
 
             FakeServer(game, "not base64!", 0);
             UnityHttpHelper.InStance().PostLit(new CSAskLadyInfo(), 10000, resp => answered = true);
-            game.Until(() => Program.Find("Panel-CueWindow").activeInHierarchy, "the decode error");
+            game.Until(() => Shown("Panel-CueWindow"), "the decode error");
             Assert.Contains("Error: 请求失败:decodeerror", Engine.Log);
             Assert.False(answered);
         }

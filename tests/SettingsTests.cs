@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class SettingsTests
 {
@@ -10,33 +11,33 @@ public class SettingsTests
     {
         using (Game game = new Game().Start())
         {
-            game.Until(() => Program.Find("Panel-StartWindow").activeInHierarchy, "the start window");
+            game.Until(() => Shown("Panel-StartWindow"), "the start window");
             game.Click("Panel-StartWindow/Btn_Config");
-            game.Until(() => Program.Find("Panel-GameConfigWindow/m_Obj_Sound_On").activeInHierarchy, "the settings");
+            game.Until(() => Shown("Panel-GameConfigWindow/m_Obj_Sound_On"), "the settings");
             Assert.Equal("声音", game.Text("Panel-GameConfigWindow/m_Label_Sound"));
             game.Click("Panel-GameConfigWindow/Btn_Sound");
             game.Click("Panel-GameConfigWindow/Btn_Light");
-            Assert.True(Program.Find("Panel-GameConfigWindow/m_Obj_Sound_Off").activeInHierarchy);
-            Assert.True(Program.Find("Panel-GameConfigWindow/m_Obj_Light_Off").activeInHierarchy);
+            Assert.True(Shown("Panel-GameConfigWindow/m_Obj_Sound_Off"));
+            Assert.True(Shown("Panel-GameConfigWindow/m_Obj_Light_Off"));
             Assert.Equal(0f, AudioListener.volume);
             Assert.Equal(256, UICamera.cullingMask);
 
             Engine.Reset();
             game.Start();
-            game.Until(() => Program.Find("Panel-StartWindow").activeInHierarchy, "the start window");
+            game.Until(() => Shown("Panel-StartWindow"), "the start window");
             Assert.Equal(0f, AudioListener.volume);
             Assert.Equal(256, UICamera.cullingMask);
             Assert.False(GameObject.FindWithTag("GameData").GetComponent<GameSystemSettings>().ProFlareSetupMain.activeSelf);
 
             // 再打开设置,两项都切回开
             game.Click("Panel-StartWindow/Btn_Config");
-            game.Until(() => Program.Find("Panel-GameConfigWindow/m_Obj_Sound_Off").activeInHierarchy, "the settings again");
+            game.Until(() => Shown("Panel-GameConfigWindow/m_Obj_Sound_Off"), "the settings again");
             game.Click("Panel-GameConfigWindow/Btn_Sound");
             game.Click("Panel-GameConfigWindow/Btn_Light");
             Assert.Equal(1f, AudioListener.volume);
             Assert.Equal(1280, UICamera.cullingMask);
             game.Click("Panel-GameConfigWindow/Btn_Close");
-            Assert.False(Program.Find("Panel-GameConfigWindow").activeInHierarchy);
+            Assert.False(Shown("Panel-GameConfigWindow"));
         }
     }
 

@@ -1,8 +1,8 @@
 using System;
-using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 /// <summary>
 /// Clothes info and buying, my shop's sale slots, the daily clearance-sale mission and the map's chests.
@@ -11,14 +11,10 @@ public class ShopTests
 {
     const string Shop = "Panel-AinShop/";
 
-    /// <summary>A known player on the world map with the depot loaded, the server's state seeded first.</summary>
-    static Game OnMap(Action<JObject> seed)
+    /// <summary>A named player on the world map, once the depot is loaded.</summary>
+    static Game WithDepot(Action<JObject> seed = null)
     {
-        Game game = new Game();
-        game.Server.State["name"] = "丽丽";
-        seed(game.Server.State);
-        game.Start();
-        game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the world map");
+        Game game = OnMap(seed);
         game.Until(() => Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(2001) != null, "the depot");
         return game;
     }
@@ -36,22 +32,10 @@ public class ShopTests
         game.Until(() => Time.time >= end, "a moment");
     }
 
-    static bool Shown(string path)
-    {
-        Transform t = Base.GetInit().transform.Find(path);
-        return t != null && t.gameObject.activeInHierarchy;
-    }
-
-    static int Held(Game game, int cloth)
-    {
-        JToken c = game.Server.State["clothes"].FirstOrDefault(x => (int)x["id"] == cloth);
-        return c == null ? 0 : (int)c["num"];
-    }
-
     [Fact]
     public void AnOutfitPutOnSaleAt150GemsShowsInItsSlotAndComesBackWhenTakenOff()
     {
-        using (Game game = OnMap(s => { }))
+        using (Game game = WithDepot())
         {
             ToShop(game);
             game.Click(Shop + "m_Button_Check");
@@ -78,7 +62,7 @@ public class ShopTests
             Assert.False(Shown("Panel-ClothingList") || Shown("Panel-CheckConfirm"));
             Assert.Equal(2001, (int)game.Server.State["onlinesale"]["slots"][0]);
             Assert.Equal(150, (int)game.Server.State["onlinesale"]["price"][0]);
-            Assert.Equal(0, Held(game, 2001));
+            Assert.Equal(0, game.Held(2001));
 
             // the same slot again: the server refuses a full slot
             game.Click("Panel-CheckWindow/m_ElementList[0]");
@@ -88,7 +72,7 @@ public class ShopTests
             game.Click("Panel-CheckConfirm/m_Button_Confirm");
             game.Until(() => Shown("Panel-ConfirmWindow"), "the refusal");
             Assert.Equal("寄售位不可用", game.Text("Panel-ConfirmWindow/m_Label_Text"));
-            Assert.Equal(1, Held(game, 3001));
+            Assert.Equal(1, game.Held(3001));
 
             // taken off: back in the depot, shown as got
             game.Click("Panel-ConfirmWindow/m_Button_OK");
@@ -100,14 +84,14 @@ public class ShopTests
             Assert.Equal("白色衬衫 x1", game.Text("Panel-ItemGetWindow/m_Item/m_Label_Name"));
             Assert.Equal("0钻石", game.Text("Panel-CheckWindow/m_ElementList[0]/m_Price_Obj"));
             Assert.Equal(0, (int)game.Server.State["onlinesale"]["slots"][0]);
-            Assert.Equal(1, Held(game, 2001));
+            Assert.Equal(1, game.Held(2001));
         }
     }
 
     [Fact]
     public void BuyingTakesTheMoneyAndShortFundsOpenThePayTip()
     {
-        using (Game game = OnMap(s => { s["money"] = 1200; s["gem"] = 10; }))
+        using (Game game = WithDepot(s => { s["money"] = 1200; s["gem"] = 10; }))
         {
             // the info popup of a known item
             GameObject info = Base.GetInit().GetWindow("Panel-AttireInfo");
@@ -130,7 +114,7 @@ public class ShopTests
             Assert.Equal("白色衬衫 x1", game.Text("Panel-ItemGetWindow/m_Item/m_Label_Name"));
             Assert.EndsWith("（当前已拥有）", game.Text("Panel-AttireInfo_Buy/m_InfoLabel"));
             Assert.Equal(900, (int)game.Server.State["money"]);
-            Assert.Equal(2, Held(game, 2001));
+            Assert.Equal(2, game.Held(2001));
             game.Click("Panel-ItemGetWindow/m_Button_OK");
 
             // 碎花连衣裙 for 1000 gold with 900 left: the gold tip, nothing asked
@@ -138,13 +122,13 @@ public class ShopTests
             game.Click("Panel-AttireInfo_Buy/mButtonBuy");
             Assert.True(Shown("Panel-PayTipWindow"));
             Assert.Equal("金币不足，是否前往商城？", game.Text("Panel-PayTipWindow/m_Label_Text"));
-            Assert.Equal(1, Held(game, 4001));
+            Assert.Equal(1, game.Held(4001));
 
             // 粉色小外套 for 20 gems with 10 held: the gem tip
             buy.GetComponent<AttireInfo_Buy>().Open(1002);
             game.Click("Panel-AttireInfo_Buy/mButtonBuy");
             Assert.Equal("钻石不足，是否前往充值？", game.Text("Panel-PayTipWindow/m_Label_Text"));
-            Assert.Equal(0, Held(game, 1002));
+            Assert.Equal(0, game.Held(1002));
             game.Click("Panel-PayTipWindow/m_Button_Cancel");
             Assert.False(Shown("Panel-PayTipWindow"));
 
@@ -164,7 +148,7 @@ public class ShopTests
     [Fact]
     public void AChestClaimsItsPrizesOnceAndALockedOneTellsItsCondition()
     {
-        using (Game game = OnMap(s => s["missions"] = JArray.Parse("[{id:1,score:95,avt:''},{id:2,score:91,avt:''},{id:3,score:80,avt:''}]")))
+        using (Game game = WithDepot(s => s["missions"] = JArray.Parse("[{id:1,score:95,avt:''},{id:2,score:91,avt:''},{id:3,score:80,avt:''}]")))
         {
             const string Box = "Panel-BoxPreviewWindow/";
             game.Until(() => game.Text("Panel-MissionMapWindow/m_BoxList[0]") == "可领取", "the map's chests");
@@ -204,7 +188,7 @@ public class ShopTests
     public void TheClearanceSaleMissionShowsProgressPrizeAndClaimState()
     {
         string today = DateTime.Now.ToString("yyyy-MM-dd");
-        using (Game game = OnMap(s => s["dailysale"] = JObject.Parse("{day:'" + today + "',items:[1001,99999,2001],need:[2,1,3],sold:[2,0,5],gem:50,got:0}")))
+        using (Game game = WithDepot(s => s["dailysale"] = JObject.Parse("{day:'" + today + "',items:[1001,99999,2001],need:[2,1,3],sold:[2,0,5],gem:50,got:0}")))
         {
             const string Sale = "Panel-SaleTargetWindow/";
             ToShop(game);

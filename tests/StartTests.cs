@@ -1,29 +1,26 @@
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class StartTests
 {
     [Fact]
     public void NewPlayerSignsInAndGetsTheNameScreen()
     {
-        using (Game game = new Game().Start())
+        using (Game game = NameScreen())
         {
-            game.Until(() => Program.Find("Panel-UserName").activeInHierarchy, "the name screen");
             Assert.Equal("tester", (string)game.Server.State["uid"]);
             Assert.Equal("tester", Singleton<PlayerHelper>.InStance().mUID);
-            Assert.True(Program.Find("Panel-StartWindow").activeInHierarchy);
+            Assert.True(Shown("Panel-StartWindow"));
         }
     }
 
     [Fact]
     public void KnownPlayerGoesStraightToTheWorldMap()
     {
-        using (Game game = new Game())
+        using (Game game = OnMap())
         {
-            game.Server.State["name"] = "丽丽";
-            game.Start();
-            game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the world map");
-            Assert.False(Program.Find("Panel-StartWindow").activeInHierarchy);
+            Assert.False(Shown("Panel-StartWindow"));
             Assert.Equal("丽丽", Singleton<PlayerHelper>.InStance().mName);
             Assert.Equal(5000, Singleton<PlayerHelper>.InStance().GetMoney());
         }

@@ -2,6 +2,7 @@ using System;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 /// <summary>
 /// The lucky draw, VIP, gem shop, free power, group buy and gift codes, opened from the world map.
@@ -11,40 +12,15 @@ public class StoreTests
     const string Map = "Panel-WorldMapWindow";
     const string Lucky = "Panel-LuckyRollWindow";
 
-    /// <summary>A known player on the world map, with the server's state seeded first.</summary>
-    static Game OnMap(Action<JObject> seed)
-    {
-        Game game = new Game();
-        game.Server.State["name"] = "丽丽";
-        seed(game.Server.State);
-        game.Start();
-        game.Until(() => Program.Find(Map).activeInHierarchy, "the world map");
-        return game;
-    }
-
     static void Open(Game game, string button, string window)
     {
         game.Click(Map + "/" + button);
-        game.Until(() => Program.Find(window).activeInHierarchy, window);
+        game.Until(() => Shown(window), window);
     }
 
     static int Gem() { return Singleton<PlayerHelper>.InStance().GetGem(); }
     static int Money() { return Singleton<PlayerHelper>.InStance().GetMoney(); }
-    static int Held(Game game, int cloth)
-    {
-        foreach (JToken c in game.Server.State["clothes"]) if ((int)c["id"] == cloth) return (int)c["num"];
-        return 0;
-    }
-
     static string Item() { return Program.Find("Panel-ItemGetWindow/m_Item/m_Label_Name").GetComponent<UILabel>().text; }
-
-    static JObject Ask(Game game, Action<Action<JObject>> ask)
-    {
-        JObject reply = null;
-        ask(r => reply = r);
-        game.Until(() => reply != null, "the reply");
-        return reply;
-    }
 
     [Fact]
     public void LuckyDrawTakesTheFreeDrawThenGemsAndTenDrawsGiveTenPrizes()
@@ -70,7 +46,7 @@ public class StoreTests
             game.Click(Lucky + "/m_Button_Roll_10");
             game.Until(() => Gem() == 110, "the ten draws");
             Assert.Equal(110, (int)game.Server.State["gem"]);
-            Assert.Equal(12, Held(game, 7002));
+            Assert.Equal(12, game.Held(7002));
             Assert.Equal(12, Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(7002).nNum);
 
             game.Click(Lucky + "/m_Button_Roll_10");
@@ -106,7 +82,7 @@ public class StoreTests
 
             game.Until(() => DateTime.Now > end10.AddSeconds(0.5), "the discount to lapse");
             game.Click(Lucky + "/Btn_Close");
-            game.Until(() => Program.Find(Map).activeInHierarchy, "the world map");
+            game.Until(() => Shown(Map), "the world map");
             Open(game, "Btn_LuckyRoll", Lucky);
             game.Until(() => game.Text(Lucky + "/m_Label_Price_Now_10") == "180", "the full price");
             Assert.False(Program.Find(Lucky + "/m_Label_Price_Origin_10").activeSelf);
@@ -136,7 +112,7 @@ public class StoreTests
             Assert.Equal(105, Gem());
             Assert.Equal(5500, (int)game.Server.State["money"]);
             Assert.False(Program.Find(W + "/m_Button_GetPrize").GetComponent<BoxCollider>().enabled);
-            Assert.Equal(42, (int)Ask(game, cb => Singleton<VipInfoHelper>.InStance().OnAskDialyPrize(cb))["result"]);
+            Assert.Equal(42, (int)game.Ask(cb => Singleton<VipInfoHelper>.InStance().OnAskDialyPrize(cb))["result"]);
             Assert.Equal(5500, (int)game.Server.State["money"]);
         }
     }
@@ -161,11 +137,11 @@ public class StoreTests
             game.Click(W + "/m_Button_Buy");
             game.Until(() => Gem() == 70, "the VIP pack");
             Assert.Equal(new JArray(101), game.Server.State["vipbuy"]);
-            Assert.Equal(2, Held(game, 4002));
+            Assert.Equal(2, game.Held(4002));
             Assert.Equal("120", game.Text(W + "/m_Label_PresentPrice"));
             game.Click(W + "/m_Button_Buy");
             Assert.Equal("VIP级别不够，不能购买", game.Text("Panel-ConfirmWindow/m_Label_Text"));
-            Assert.Equal(43, (int)Ask(game, cb => Singleton<StoreHelper>.InStance().OnAskBuyStoreGoods(101, cb))["result"]);
+            Assert.Equal(43, (int)game.Ask(cb => Singleton<StoreHelper>.InStance().OnAskBuyStoreGoods(101, cb))["result"]);
             Assert.Equal(70, (int)game.Server.State["gem"]);
         }
     }
@@ -174,7 +150,7 @@ public class StoreTests
     public void FreePowerIsClaimedOnceWhileTheEventRuns()
     {
         const string W = Map + "/GetPower";
-        using (Game game = OnMap(s => { }))
+        using (Game game = OnMap())
         {
             game.Until(() => Program.Find(W + "/m_Button_Get").activeSelf, "the claim button");
             game.Click(W + "/m_Button_Get");
@@ -182,13 +158,13 @@ public class StoreTests
             Assert.Equal(60, (int)game.Server.State["power"]);
             Assert.Contains("30", Item());
             Assert.False(Program.Find(W + "/m_Button_Get").activeSelf);
-            Assert.Equal(42, (int)Ask(game, cb => Singleton<DailyPowerHelper>.InStance().OnAskGetDailyPower(cb))["result"]);
+            Assert.Equal(42, (int)game.Ask(cb => Singleton<DailyPowerHelper>.InStance().OnAskGetDailyPower(cb))["result"]);
 
             game.Server.State["dailypower"]["last"] = "";
             game.Server.State["dailypower"]["to"] = "00:00:00";
-            JObject info = Ask(game, cb => Singleton<DailyPowerHelper>.InStance().OnAskDailyPowerInfo(cb));
+            JObject info = game.Ask(cb => Singleton<DailyPowerHelper>.InStance().OnAskDailyPowerInfo(cb));
             Assert.Equal(0, (int)info["active"]);
-            Assert.Equal(41, (int)Ask(game, cb => Singleton<DailyPowerHelper>.InStance().OnAskGetDailyPower(cb))["result"]);
+            Assert.Equal(41, (int)game.Ask(cb => Singleton<DailyPowerHelper>.InStance().OnAskGetDailyPower(cb))["result"]);
             Assert.Equal(60, (int)game.Server.State["power"]);
         }
     }
@@ -197,7 +173,7 @@ public class StoreTests
     public void GroupBuyShowsTheGoodsAndALimitedOneIsBoughtOnce()
     {
         const string W = "Panel-WholeSaleWindow";
-        using (Game game = OnMap(s => { }))
+        using (Game game = OnMap())
         {
             game.Until(() => Singleton<ActivitiesHelper>.InStance().FindActivity(EAcitivityType.EActivity_BeautyGroup) != null, "the activities");
             Open(game, "Btn_GroupBuy", W);
@@ -212,8 +188,8 @@ public class StoreTests
             Assert.False(Program.Find(W + "/m_ElementList[0]/m_Button_Buy").GetComponent<BoxCollider>().enabled);
             Assert.Equal(60, Gem());
             Assert.Equal(60, (int)game.Server.State["gem"]);
-            Assert.Equal(2, Held(game, 4002));
-            Assert.Equal(43, (int)Ask(game, cb => Singleton<GroupBuyHelper>.InStance().OnAskBuyGroupBuyItem(1, cb))["result"]);
+            Assert.Equal(2, game.Held(4002));
+            Assert.Equal(43, (int)game.Ask(cb => Singleton<GroupBuyHelper>.InStance().OnAskBuyGroupBuyItem(1, cb))["result"]);
             Assert.Equal(60, (int)game.Server.State["gem"]);
         }
     }
@@ -223,7 +199,7 @@ public class StoreTests
     {
         const string W = "Panel-ExchangeCodeWindow";
         const string Notice = "Panel-ConfirmWindow/m_Label_Text";
-        using (Game game = OnMap(s => { }))
+        using (Game game = OnMap())
         {
             Open(game, "Btn_ExchangeCode", W);
             game.Click(W + "/Btn_GetPrize");

@@ -1,16 +1,10 @@
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class UserNameTests
 {
     const string Name = "Panel-UserName/m_UserNameLabel";
-
-    static Game NameScreen()
-    {
-        Game game = new Game().Start();
-        game.Until(() => Program.Find("Panel-UserName").activeInHierarchy, "the name screen");
-        return game;
-    }
 
     [Fact]
     public void NewNameIsCreatedAndLeadsToTheWorldMap()
@@ -21,10 +15,10 @@ public class UserNameTests
             Assert.NotEqual("", game.Text(Name));
             game.Type(Name, "丽丽");
             game.Click("Panel-UserName/Btn_Commit");
-            game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the world map");
+            game.Until(() => Shown("Panel-WorldMapWindow"), "the world map");
             Assert.Equal("丽丽", (string)game.Server.State["name"]);
             Assert.Equal("丽丽", Singleton<PlayerHelper>.InStance().mName);
-            game.Until(() => !Program.Find("Panel-UserName").activeInHierarchy, "the name screen to close");
+            game.Until(() => !Shown("Panel-UserName"), "the name screen to close");
         }
     }
 
@@ -54,7 +48,7 @@ public class UserNameTests
             string random = game.Text(Name);
             game.Type(Name, "小美");
             game.Click("Panel-UserName/Btn_Commit");
-            game.Until(() => Program.Find("Panel-CueWindow").activeInHierarchy, "the offer");
+            game.Until(() => Shown("Panel-CueWindow"), "the offer");
             game.Click("Panel-CueWindow/m_Button_OK");
             Assert.Matches("^" + random + "[0-9]{1,2}$", game.Text(Name));
             Assert.Equal("", (string)game.Server.State["name"]);

@@ -3,40 +3,16 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class WorldMapTests
 {
     const string Map = "Panel-WorldMapWindow/";
 
-    /// <summary>A named player signs in and reaches the world map, the game's statics as on a fresh start.</summary>
-    static Game WorldMapOf(Action<JObject> seed)
-    {
-        WorldMap.m_ftLastMsgCenterTime = -3600f;
-        GameData.m_MessageCenter.Clear();
-        GameData.m_PrizeCenter.Clear();
-        GameData.m_nMessageMax = 0;
-        GameData.m_nPrizeMax = 0;
-        DailyAttendHelper.InStance().mRequstDailyAttendFlag = 1;
-        DailyAttendHelper.InStance().mHasAttendToday = 0;
-        MonthlyAttendHelper.InStance().mAttendInfos.Clear();
-        Game game = new Game();
-        game.Server.State["name"] = "丽丽";
-        seed(game.Server.State);
-        game.Start();
-        game.Until(() => Program.Find("Panel-WorldMapWindow").activeInHierarchy, "the world map");
-        return game;
-    }
-
-    static bool Shown(string path)
-    {
-        try { return Program.Find(path).activeInHierarchy; }
-        catch (ArgumentException) { return false; }
-    }
-
     [Fact]
     public void EnteringShowsThePlayerAndFetchesTheMessageAndPrizeCentres()
     {
-        using (Game game = WorldMapOf(s =>
+        using (Game game = OnMap(s =>
         {
             s["missions"] = JArray.Parse("[{id:1,score:92,avt:''},{id:2,score:85,avt:''},{id:3,score:95,avt:''}]");
             s["maxpoint"] = 3;
@@ -77,7 +53,7 @@ public class WorldMapTests
     [Fact]
     public void MapSwitchMovesBetweenMapsAndShowsEachUnlockCondition()
     {
-        using (Game game = WorldMapOf(s =>
+        using (Game game = OnMap(s =>
         {
             s["missions"] = JArray.Parse("[{id:1,score:100,avt:''}]");
             s["maxpoint"] = 4;
@@ -119,7 +95,7 @@ public class WorldMapTests
     [Fact]
     public void SignInPopupsFollowTheServerAndTheCommentPromptShowsOncePerAccount()
     {
-        using (Game game = WorldMapOf(s =>
+        using (Game game = OnMap(s =>
         {
             s["missions"] = JArray.Parse("[{id:3,score:70,avt:''},{id:5,score:70,avt:''},{id:6,score:70,avt:''}]");
             s["attend"]["day"] = 2;
@@ -144,7 +120,7 @@ public class WorldMapTests
     [Fact]
     public void BackLeavesTheMapForTheStartWindow()
     {
-        using (Game game = WorldMapOf(s => { }))
+        using (Game game = OnMap())
         {
             game.Click(Map + "Btn_Back");
             Assert.False(Shown("Panel-WorldMapWindow"));

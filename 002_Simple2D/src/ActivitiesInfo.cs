@@ -5,8 +5,7 @@ public class ActivitiesInfo : MonoBehaviour
     public int ActivitiesID;
 
     /// <summary>
-    /// Bubbles ActivitiesID up the parent chain as OpenWindow. Nothing happens if no ancestor
-    /// handles it.
+    /// Bubbles ActivitiesID up the parent chain as OpenWindow.
     /// </summary>
     void OnClick()
     {

@@ -2,14 +2,13 @@ using System;
 using Newtonsoft.Json.Linq;
 
 /// <summary>
-/// The new player's 7-day login prize: which day the player has reached and whether today's prize is
-/// still to be taken (mHasAttendToday -1 once it is taken or all 7 days are done).
+/// The new player's 7-day login prize: whether today's prize is still to be taken
+/// (mHasAttendToday -1 once it is taken or all 7 days are done).
 /// </summary>
 public class DailyAttendHelper : Singleton<DailyAttendHelper>
 {
     public int mRequstDailyAttendFlag = 1;  // 1:本次登录还没请求过
     public int mHasAttendToday;
-    public int mDay;
 
     public void OnAskDailyAttendInfo(Action<JObject> callback)
     {
@@ -20,7 +19,6 @@ public class DailyAttendHelper : Singleton<DailyAttendHelper>
             if ((int)resp["result"] == 2)
             {
                 mRequstDailyAttendFlag = 0;
-                mDay = (int)resp["day"];
                 mHasAttendToday = (int)resp["attend"];
             }
             callback(resp);

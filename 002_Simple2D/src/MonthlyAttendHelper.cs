@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 
 /// <summary>
-/// The monthly sign-in: this month's prizes by day, the days signed so far, and mFlag 1 while today
-/// is not signed yet.
+/// The monthly sign-in: this month's prizes by day and mFlag 1 while today is not signed yet.
 /// </summary>
 public class MonthlyAttendHelper : Singleton<MonthlyAttendHelper>
 {
     public List<LadiesMonthlyAttendCtx> mAttendInfos = new List<LadiesMonthlyAttendCtx>();
-    public int mDays;
     public int mFlag;
 
-    // 回复即 SCRetMonthlyContent: days, flag, ctx:[{day, type, param}]
+    // 回复即 SCRetMonthlyContent: flag, ctx:[{day, type, param}]
     public void OnAskMonthlyAttendContent(Action<JObject> callback)
     {
         CSAskMonthlyAttendContent req = new CSAskMonthlyAttendContent();
@@ -21,7 +19,6 @@ public class MonthlyAttendHelper : Singleton<MonthlyAttendHelper>
         {
             if ((int)resp["result"] == 2)
             {
-                mDays = (int)resp["days"];
                 mFlag = (int)resp["flag"];
                 mAttendInfos = resp["ctx"].ToObject<List<LadiesMonthlyAttendCtx>>();
             }

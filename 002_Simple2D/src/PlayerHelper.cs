@@ -25,7 +25,6 @@ public class PlayerHelper : Singleton<PlayerHelper>
     private int mMoney;
     private int mGem;
     private int mPower;
-    private int mPowerMax;
 
     public void Initialize(JObject data)
     {
@@ -33,7 +32,6 @@ public class PlayerHelper : Singleton<PlayerHelper>
         mMoney = (int)data["money"];
         mGem = (int)data["gem"];
         mPower = (int)data["power"];
-        mPowerMax = (int)data["powermax"];
         mVip = (int)data["vip"];
         mVipLev = (int)data["viplev"];
         mPayRmb = (int)data["payrmb"];
@@ -75,9 +73,6 @@ public class PlayerHelper : Singleton<PlayerHelper>
                 break;
             case EGameItemType.EITEM_TYPE_ATTIRE:
                 Singleton<AttrireDepotHelper>.InStance().AddAttire(item.GetHLex(), item.GetLLex());
-                break;
-            case EGameItemType.EITEM_TYPE_POWERLIMIT:
-                mPowerMax += item.GetHLex();
                 break;
         }
     }

@@ -8,7 +8,7 @@ namespace GameServerStub
 {
     public static class Account
     {
-        static readonly string[] Fields = { "name", "money", "gem", "power", "powermax", "vip", "viplev", "payrmb", "payrmbnew",
+        static readonly string[] Fields = { "name", "money", "gem", "power", "vip", "viplev", "payrmb", "payrmbnew",
             "map", "point", "maxpoint", "actshow", "sharecount", "eyes", "mouth", "adorn", "vipbuy", "wealflag", "missions", "tips" };
 
         public static void Register(GameServer server)

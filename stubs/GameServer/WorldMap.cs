@@ -35,22 +35,20 @@ namespace GameServerStub
                 int flag = (int)req["flag"];
                 return new JObject { ["result"] = 2, ["prizes"] = new JArray(s["prizes"].Where(p => (int)p["flag"] > flag)) };
             });
-            // CSAskDailyAttendInfo: the day reached of 7; attend -1 once today's is taken or all 7 are done
+            // CSAskDailyAttendInfo: attend -1 once today's is taken or all 7 are done
             server.Register(6103, req =>
             {
                 int day = (int)s["attend"]["day"];
                 bool taken = (string)s["attend"]["last"] == Today();
-                return new JObject { ["result"] = 2, ["day"] = day, ["attend"] = taken || day >= 7 ? -1 : 0 };
+                return new JObject { ["result"] = 2, ["attend"] = taken || day >= 7 ? -1 : 0 };
             });
-            // CSAskMonthlyAttendContent: days signed this month, flag 1 while today is not signed, the prizes by day
+            // CSAskMonthlyAttendContent: flag 1 while today is not signed, the prizes by day
             server.Register(6104, req =>
             {
-                string month = Today().Substring(0, 7);
                 JToken days = s["monthly"]["days"];
                 return new JObject
                 {
                     ["result"] = 2,
-                    ["days"] = days.Count(d => ((string)d).StartsWith(month)),
                     ["flag"] = days.Any(d => (string)d == Today()) ? 0 : 1,
                     ["ctx"] = s["monthly"]["prizes"]
                 };

@@ -1,9 +1,8 @@
-// Stand-in for NGUI's UIGrid: Reposition lays the children out in rows of the cell size.
+// Stand-in for NGUI's UIGrid: Reposition puts the active children one below the other, cellHeight apart.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200f;
     public float cellHeight = 200f;
 
     public void Reposition()

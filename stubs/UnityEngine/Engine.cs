@@ -55,7 +55,6 @@ namespace UnityEngine
             AudioListener.volume = 1f;
         }
 
-        public static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
 
         /// <summary>Runs one frame of dt seconds.</summary>
         public static void Step(float dt)

@@ -18,7 +18,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -64,6 +63,5 @@ namespace UnityEngine
         public bool IsInvoking() { return invokes.Count > 0; }
         public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
         public static void Destroy(Object obj, float t) { Engine.DestroyLater(obj, t); }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj) { }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -127,8 +126,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindWithTag(string tag) { return Engine.AllActive().FirstOrDefault(go => go.tag == tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllActive().Where(go => go.tag == tag).ToArray(); }
         public bool CompareTag(string t) { return tag == t; }
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
@@ -199,7 +196,6 @@ namespace UnityEngine
             get { return mEnabled; }
             set { if (mEnabled == value) return; mEnabled = value; Engine.EnabledChanged(this); }
         }
-        public bool isActiveAndEnabled { get { return mEnabled && gameObject.activeInHierarchy; } }
     }
 
     /// <summary>Delivers messages by method name, as Unity does: a method of no parameters takes a message sent with an argument.</summary>

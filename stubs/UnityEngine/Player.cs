@@ -24,9 +24,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float timeScale = 1f;
-        public static float realtimeSinceStartup { get { return (float)(DateTime.Now - Started).TotalSeconds; } }
-        private static readonly DateTime Started = DateTime.Now;
     }
 
     public static class Debug
@@ -86,7 +83,6 @@ namespace UnityEngine
         }
         internal static void Reload() { values = null; }
         static object Get(string key) { object v; return Values.TryGetValue(key, out v) ? v : null; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int def) { object v = Get(key); return v == null ? def : Convert.ToInt32(v); }
         public static float GetFloat(string key) { return GetFloat(key, 0f); }
@@ -94,10 +90,6 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string def) { object v = Get(key); return v == null ? def : v.ToString(); }
         public static void SetInt(string key, int value) { Values[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { Values[key] = value; Save(); }
-        public static void SetString(string key, string value) { Values[key] = value; Save(); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() { System.IO.File.WriteAllText(File, JsonConvert.SerializeObject(Values)); }
     }
 }

@@ -25,7 +25,6 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public bool LoadImage(byte[] data) { return data != null; }
     }
 
     public class Material : Object
@@ -69,7 +68,6 @@ namespace UnityEngine
         }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
-        public static void UnloadAsset(Object o) { }
     }
 
     public class AssetBundle : Object
@@ -79,8 +77,6 @@ namespace UnityEngine
         // A placeholder bundle holds the name of its main asset's type: "Texture2D" gives a blank texture.
         public Object mainAsset { get { return Load(name, Kind() == "Texture2D" ? typeof(Texture2D) : typeof(Object)); } }
         string Kind() { byte[] b = data ?? (file != null && File.Exists(file) ? File.ReadAllBytes(file) : new byte[0]); return Encoding.UTF8.GetString(b).Trim(); }
-        public static AssetBundle CreateFromMemoryImmediate(byte[] data) { return new AssetBundle { name = "bundle" }; }
-        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle { file = path, name = Path.GetFileNameWithoutExtension(path) } : null; }
         public Object Load(string name) { return Load(name, typeof(Object)); }
         public Object Load(string name, Type type)
         {
