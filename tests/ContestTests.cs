@@ -176,12 +176,17 @@ public class ContestTests
     public void OutfitMagicTurnsTheChosenOutfitIntoTheResultCard()
     {
         const string Win = "Panel-AttireMagicWindow/";
+        const string Depot = "Panel-DepotWindow/";
         using (Game game = OnMap())
         {
-            GameObject magic = Base.GetInit().GetWindow("Panel-AttireMagicWindow");
-            magic.SendMessage("Reset");
-            // the outfit picker's message: the source card and the confirm text name it
-            magic.SendMessage("SetSrcClothingID", 4001u);
+            // the world map's depot button: the depot lists the clothes held, and picking one opens the magic on it
+            game.Until(() => AttrireDepotHelper.InStance().FindAttireInstByID(4001) != null, "the clothes");
+            game.Click("Panel-WorldMapWindow/Btn_Depot");
+            game.Until(() => Shown(Depot + "m_ElementList[2]"), "the depot");
+            Assert.Equal("碎花连衣裙", game.Text(Depot + "m_ElementList[2]"));
+            Assert.False(Shown(Depot + "m_ElementList[7]"));
+            game.Click(Depot + "m_ElementList[2]");
+            Assert.False(Shown("Panel-DepotWindow"));
             Assert.Equal("碎花连衣裙", game.Text(Win + "m_Src_Button/m_Name_Label"));
             Assert.Equal("确定要对这件时装施展魔法吗？碎花连衣裙", game.Text(Win + "m_ToMagic_Button/m_Info_Label"));
 
@@ -192,14 +197,19 @@ public class ContestTests
             Assert.Equal(80, PlayerHelper.InStance().GetGem());
             JObject won = game.Server.State["clothes"].OfType<JObject>().First(c => (int)c["id"] == 4002);
             Assert.Equal(2, (int)won["num"]);
+            // trying the result on is for VIP 4 and above
+            game.Click(Win + "m_Result_Card");
+            Assert.Equal("VIP4及以上才能试穿", game.Text("Panel-ConfirmWindow/m_Label_Text"));
 
             game.Click(Win + "Btn_GetPrize");
             game.Until(() => AttrireDepotHelper.InStance().FindAttireInstByID(4002).nNum == 2, "the depot");
             Assert.True(Shown("Panel-ItemGetWindow"));
             Assert.False(Shown(Win + "m_Result_Card"));
 
-            // a piece that has no magic is refused
-            magic.SendMessage("SetSrcClothingID", 8001u);
+            // Exit goes back to the depot, where the source is used up; a piece that has no magic is refused
+            game.Click(Win + "m_Exit_Button");
+            Assert.Equal("星空礼服", game.Text(Depot + "m_ElementList[2]"));
+            game.Click(Depot + "m_ElementList[5]");
             game.Click(Win + "m_ToMagic_Button");
             game.Until(() => game.Text("Panel-ConfirmWindow/m_Label_Text") == "这件时装不能施展魔法", "the refusal");
             Assert.Equal(80, (int)game.Server.State["gem"]);

@@ -111,4 +111,12 @@ public class AttireMagicWindow : MonoBehaviour
         AttrireDepotHelper.InStance().OnAskClothDepotPromotion(delegate(JObject resp) { });
         Reset();
     }
+
+    // 离开:回到时装柜
+    void Exit()
+    {
+        gameObject.SetActive(false);
+        Base.GetInit().GetWindow("Panel-DepotWindow").SetActive(true);
+        Base.GetInit().GetWindow("Panel-DepotWindow").SendMessage("Reset", AttireTle.EAvtPart.AVTMAX, SendMessageOptions.RequireReceiver);
+    }
 }

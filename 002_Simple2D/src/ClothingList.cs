@@ -14,7 +14,13 @@ public class ClothingList : MonoBehaviour
 
     void Reset(AttireTle.EAvtPart ePart)
     {
-        m_Data.Clear();
+        m_Data = Fill(m_ElementList, ePart);
+    }
+
+    // 把拥有的时装列到各行上(衣橱窗口也用它),返回各行的时装 id
+    public static List<int> Fill(List<GameObject> elements, AttireTle.EAvtPart ePart)
+    {
+        List<int> data = new List<int>();
         for (AttireTle.EAvtPart part = AttireTle.EAvtPart.HAIRBACK; part < AttireTle.EAvtPart.AVTMAX; part++)
         {
             if (ePart != AttireTle.EAvtPart.AVTMAX && ePart != part)
@@ -26,26 +32,27 @@ public class ClothingList : MonoBehaviour
             {
                 if (inst.nNum > 0 && Singleton<AttireTleHelper>.InStance().FindAttireTle(inst.nID) != null)
                 {
-                    m_Data.Add(inst.nID);
+                    data.Add(inst.nID);
                 }
             }
         }
 
-        for (int i = 0; i < m_ElementList.Count; i++)
+        for (int i = 0; i < elements.Count; i++)
         {
-            if (i >= m_Data.Count)
+            if (i >= data.Count)
             {
-                m_ElementList[i].SetActive(false);
+                elements[i].SetActive(false);
                 continue;
             }
-            GameObject element = m_ElementList[i];
+            GameObject element = elements[i];
             element.SetActive(true);
-            element.GetComponent<UILabel>().text = Singleton<AttireTleHelper>.InStance().FindAttireTle(m_Data[i]).strName;
-            DownloadManager.GetInit().LoadTexture(m_Data[i], delegate(Texture pic)
+            element.GetComponent<UILabel>().text = Singleton<AttireTleHelper>.InStance().FindAttireTle(data[i]).strName;
+            DownloadManager.GetInit().LoadTexture(data[i], delegate(Texture pic)
             {
                 element.GetComponentInChildren<UITexture>().mainTexture = pic;
             });
         }
+        return data;
     }
 
     void SetCheckIndex(int nIndex)

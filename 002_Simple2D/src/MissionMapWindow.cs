@@ -20,6 +20,11 @@ public class MissionMapWindow : MonoBehaviour
         req.map = Singleton<PlayerHelper>.InStance().nMap;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
+            // 回复到达前已离开世界地图,宝箱窗口已随关卡删除
+            if (this == null)
+            {
+                return;
+            }
             int nResult = (int)resp["result"];
             if (nResult != 2)
             {
