@@ -193,6 +193,7 @@ public class ContestTests
             game.Click(Win + "m_ToMagic_Button");
             game.Until(() => Shown(Win + "m_Result_Card"), "the result card");
             Assert.Equal("星空礼服", game.Text(Win + "m_Result_Card/m_Name_Label"));
+            game.Until(() => Program.Find(Win + "m_Result_Card/m_Attire_Point").transform.childCount == 1, "the outfit's picture");
             Assert.Equal(80, (int)game.Server.State["gem"]);
             Assert.Equal(80, PlayerHelper.InStance().GetGem());
             JObject won = game.Server.State["clothes"].OfType<JObject>().First(c => (int)c["id"] == 4002);
