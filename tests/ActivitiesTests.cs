@@ -75,6 +75,46 @@ public class ActivitiesTests
     }
 
     [Fact]
+    public void PresentsPageDressesTheGirlAndLeadsToTheMallsPresentsAndBackToTheMap()
+    {
+        using (Game game = WithEvents())
+        {
+            string page = Hub + "m_WindowList[4]/";
+            OpenPage(game, "Present");
+            Assert.Equal("粉色高跟鞋", game.Text(page + "m_Girl_Obj/SHOOES"));
+            Assert.True(Shown(page + "m_Girl_Obj/SPECIAL") && Shown(page + "m_Girl_Obj/OVERCOAT"));
+            game.Click(page + "Btn_ToMall");
+            Assert.True(Shown("Panel-MallWindow/m_PageList[3]"));
+            Assert.False(Shown("Panel-MallWindow/m_PageList[0]") || Shown("Panel-MallWindow/PayGemWindow") || Shown("Panel-WorldMapWindow"));
+            game.Click("Panel-MallWindow/Btn_Close");
+            game.Until(() => Shown("Panel-WorldMapWindow") && Shown("Level-WorldMap"), "the world map");
+            Assert.False(Shown("Panel-MallWindow"));
+        }
+    }
+
+    [Fact]
+    public void VipCouponsAboveThePlayersLevelTakeNoClicks()
+    {
+        using (Game game = WithEvents(s =>
+        {
+            s["viplev"] = 1;
+            s["vipsale"] = JArray.Parse("[{id:1,sale:9,rate:1,viplv:1},{id:2,sale:8,rate:1,viplv:3}]");
+            s["vipsalelist"] = JArray.Parse("[{id:1,use:1,day:3600},{id:2,use:1,day:3600}]");
+        }))
+        {
+            string page = Hub + "m_WindowList[5]/";
+            OpenPage(game, "VipCoupon");
+            game.Until(() => game.Text(page + "toggleList[1]") == "VIP3及以上可用", "the coupons");
+            Assert.StartsWith("9折券", game.Text(page + "toggleList[0]"));
+            Assert.Throws<ArgumentException>(() => game.Click(page + "toggleList[1]"));
+            Assert.Throws<ArgumentException>(() => game.Click(page + "Btn_Use"));
+            game.Click(page + "toggleList[0]");
+            game.Until(() => Program.Find(page + "Btn_Use").GetComponent<UIButton>().isEnabled, "the use button");
+            Assert.False(Program.Find(page + "toggleList[1]").GetComponent<UIToggle>().value);
+        }
+    }
+
+    [Fact]
     public void StageClearDayIsClaimedOnceAfterItsStage()
     {
         using (Game game = WithEvents(s => s["missions"] = JArray.Parse("[{id:1,score:92,avt:''}]")))

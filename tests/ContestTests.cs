@@ -183,7 +183,7 @@ public class ContestTests
             game.Until(() => AttrireDepotHelper.InStance().FindAttireInstByID(4001) != null, "the clothes");
             game.Click("Panel-WorldMapWindow/Btn_Depot");
             game.Until(() => Shown(Depot + "m_ElementList[2]"), "the depot");
-            Assert.Equal("碎花连衣裙", game.Text(Depot + "m_ElementList[2]"));
+            Assert.Equal("碎花连衣裙", game.Text(Depot + "m_ElementList[2]/m_Label_Name"));
             Assert.False(Shown(Depot + "m_ElementList[7]"));
             game.Click(Depot + "m_ElementList[2]");
             Assert.False(Shown("Panel-DepotWindow"));
@@ -201,6 +201,10 @@ public class ContestTests
             // trying the result on is for VIP 4 and above
             game.Click(Win + "m_Result_Card");
             Assert.Equal("VIP4及以上才能试穿", game.Text("Panel-ConfirmWindow/m_Label_Text"));
+            PlayerHelper.InStance().mVipLev = 4;
+            game.Click(Win + "m_Result_Card");
+            Assert.Equal("星空礼服", game.Text("Panel-TryOnWindow/DRESS"));
+            Assert.True(Shown("Panel-TryOnWindow/DRESS"));
 
             game.Click(Win + "Btn_GetPrize");
             game.Until(() => AttrireDepotHelper.InStance().FindAttireInstByID(4002).nNum == 2, "the depot");
@@ -209,7 +213,7 @@ public class ContestTests
 
             // Exit goes back to the depot, where the source is used up; a piece that has no magic is refused
             game.Click(Win + "m_Exit_Button");
-            Assert.Equal("星空礼服", game.Text(Depot + "m_ElementList[2]"));
+            Assert.Equal("星空礼服", game.Text(Depot + "m_ElementList[2]/m_Label_Name"));
             game.Click(Depot + "m_ElementList[5]");
             game.Click(Win + "m_ToMagic_Button");
             game.Until(() => game.Text("Panel-ConfirmWindow/m_Label_Text") == "这件时装不能施展魔法", "the refusal");

@@ -66,6 +66,31 @@ public class DownloadTests
         }
     }
 
+    [Fact]
+    public void BundlesInTheDataFolderGiveTheirObjectAndOffsetTextAndAMissingOneNothing()
+    {
+        using (Game game = new Game().Start())
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "girl-1.unity3d"), "GameObject");
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "offset-1.unity3d"), "{ \"scripts\": [\"OffsetFile\"], \"values\": { \"m_Offset_File\": \"0,12,40\" } }");
+            GameObject obj = null, none = null;
+            TextAsset offset = null, noText = null;
+            DownloadManager.GetInit().LoadGameObject("girl-1", o => obj = o);
+            DownloadManager.GetInit().LoadTextAsset("offset-1", t => offset = t);
+            DownloadManager.GetInit().LoadGameObject("none-1", o => none = o);
+            DownloadManager.GetInit().LoadTextAsset("none-1", t => noText = t);
+            game.Until(() => obj != null && offset != null, "the bundles");
+            Assert.Equal("girl-1", obj.name);
+            Assert.Equal("0,12,40", offset.text);
+            Engine.Run(0.2f, false);
+            Assert.Null(none);
+            Assert.Null(noText);
+            Assert.Contains(Engine.Log, l => l.StartsWith("Couldn't open file") && l.Contains("none-1"));
+            Assert.Contains(Engine.Log, l => l.StartsWith("MemoryErr_"));
+        }
+    }
+
     static string[] Names(GameObject table)
     {
         System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();

@@ -35,19 +35,20 @@ public class RequestTests
     [Fact]
     public void ServerDownOpensTheNetworkErrorAndRetryGoesThroughOnceItIsBack()
     {
-        using (Game game = Started())
+        using (Game game = NameScreen())
         {
             int port = int.Parse(Engine.Hosts["game.example"].Split(':')[1]);
             game.Server.Stop();
-            JObject reply = null;
-            UnityHttpHelper.InStance().Post(new CSAskLadyInfo { uid = "tester" }, 10000, resp => reply = resp);
+            game.Type("Panel-UserName/m_UserNameLabel", "丽丽");
+            game.Click("Panel-UserName/Btn_Commit");
             game.Until(() => Shown("Panel-CueWindow"), "the network error");
             Assert.Equal("网络通讯异常", game.Text("Panel-CueWindow/m_Label_Text"));
             Assert.Equal("重试", game.Text("Panel-CueWindow/m_Button_OK/m_Label_OK"));
+            Assert.False(Shown("Panel-SmallLoading"));
             game.Server.Start(port);
             game.Click("Panel-CueWindow/m_Button_OK");
-            game.Until(() => reply != null, "the retried reply");
-            Assert.Equal(2, (int)reply["result"]);
+            game.Until(() => Shown("Panel-WorldMapWindow"), "the world map");
+            Assert.Equal("丽丽", (string)game.Server.State["name"]);
         }
     }
 

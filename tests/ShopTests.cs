@@ -45,7 +45,8 @@ public class ShopTests
             game.Until(() => Shown("Panel-ClothingList/m_ElementList[0]"), "the outfit list");
             Assert.False(Shown("Panel-CheckWindow") || Shown("Panel-AinShop"));
             // held clothes by part: 2001 白色衬衫 first (none of 1001 is held)
-            Assert.Equal("白色衬衫", game.Text("Panel-ClothingList/m_ElementList[0]"));
+            Assert.Equal("白色衬衫", game.Text("Panel-ClothingList/m_ElementList[0]/m_Label_Name"));
+            Assert.True(Shown("Panel-ClothingList/m_ElementList[0]/m_Lv_List[0]") && !Shown("Panel-ClothingList/m_ElementList[0]/m_Lv_List[1]"));
             game.Click("Panel-ClothingList/m_ElementList[0]");
             game.Until(() => Shown("Panel-CheckConfirm"), "the sale confirm");
             Assert.Equal("100", game.Text("Panel-CheckConfirm/m_Label_Price"));

@@ -38,6 +38,7 @@ public class StoreTests
             game.Until(() => game.Text(Lucky + "/m_Label_FreeNum") == "免费次数：0", "the free draw");
             Assert.Equal(300, (int)game.Server.State["gem"]);
             Assert.Contains("水晶高跟鞋", Item());
+            Assert.Equal(1, Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(7002).nNum);
             Assert.Equal("10", game.Text(Lucky + "/m_Label_Price_Now_1"));
             Assert.Equal("原价:20", game.Text(Lucky + "/m_Label_Price_Origin_1"));
 

@@ -65,28 +65,31 @@ public class WorldMapTests
             Assert.Equal("1/3", game.Text(Map + "m_Label_Unlock"));
             Assert.True(Shown(Map + "m_Icon_S") && Shown("Level-WorldMap/m_Right_Obj") && Shown("Level-WorldMap/m_Right_Idle"));
 
-            game.Click(Map + "Btn_MapSwitch");
+            game.Click("Level-WorldMap/m_Switch_Next_Obj");
             game.Until(() => PlayerHelper.InStance().nMap == 2 && Shown("Level-WorldMap/m_Switch_Last_Obj"), "map 2");
             Assert.Equal(5, GameData.m_nCurPoint);
             Assert.True(Shown(Map + "m_Icon_SS") && !Shown(Map + "m_Icon_S"));
             Assert.Equal("0/3", game.Text(Map + "m_Label_Unlock"));
 
-            // a stage point leads nowhere: nothing changes
+            // a stage point leads nowhere: no arrow, and the girl and the chests stay
             GameData.m_nCurPoint = 6;
-            game.Click(Map + "Btn_MapSwitch");
+            Base.GetInit().SendMessage("ChangeLevel");
             game.Until(() => game.Text(Map + "m_MissionName_Label") == "4.面试新工作", "stage 4's title");
-            Engine.RunUntil(() => false, 2);
-            Assert.Equal(6, GameData.m_nCurPoint);
+            Assert.Throws<ArgumentException>(() => game.Click("Level-WorldMap/m_Switch_Next_Obj"));
+            Assert.True(Shown("Level-WorldMap/m_Normal_Obj") && Shown("Panel-MissionMapWindow"));
 
             GameData.m_nCurPoint = 9;
-            game.Click(Map + "Btn_MapSwitch");
+            Base.GetInit().SendMessage("ChangeLevel");
+            game.Until(() => Shown("Level-WorldMap/m_Switch_Next_Obj"), "the next-map arrow");
+            game.Click("Level-WorldMap/m_Switch_Next_Obj");
             game.Until(() => PlayerHelper.InStance().nMap == 3, "map 3");
             Assert.Equal(10, GameData.m_nCurPoint);
             Assert.True(Shown(Map + "m_Icon_Attire") && !Shown(Map + "m_Icon_SS"));
             Assert.EndsWith("/20", game.Text(Map + "m_Label_Unlock"));
 
             // going back lands on the last point of the lower map
-            game.Click(Map + "Btn_MapSwitch");
+            game.Until(() => Shown("Level-WorldMap/m_Switch_Last_Obj"), "the last-map arrow");
+            game.Click("Level-WorldMap/m_Switch_Last_Obj");
             game.Until(() => PlayerHelper.InStance().nMap == 2, "map 2 again");
             Assert.Equal(9, GameData.m_nCurPoint);
         }
@@ -126,6 +129,13 @@ public class WorldMapTests
             Assert.False(Shown("Panel-WorldMapWindow"));
             Assert.Equal(string.Empty, ShareManager.GetInit().mAccount);
             game.Until(() => Shown("Panel-StartWindow"), "the start window");
+            // signed out, the window stays until the player starts again
+            Engine.Run(2f, false);
+            Assert.Equal("点击开始游戏", game.Text("Panel-StartWindow/m_Label_Status"));
+            Assert.True(Shown("Panel-StartWindow/Btn_Config"));
+            game.Click("Panel-StartWindow/m_Button_Start");
+            game.Until(() => Shown("Panel-WorldMapWindow"), "the world map");
+            Assert.Equal("tester", ShareManager.GetInit().mAccount);
         }
     }
 }

@@ -44,13 +44,8 @@ public class ClothingList : MonoBehaviour
                 elements[i].SetActive(false);
                 continue;
             }
-            GameObject element = elements[i];
-            element.SetActive(true);
-            element.GetComponent<UILabel>().text = Singleton<AttireTleHelper>.InStance().FindAttireTle(data[i]).strName;
-            DownloadManager.GetInit().LoadTexture(data[i], delegate(Texture pic)
-            {
-                element.GetComponentInChildren<UITexture>().mainTexture = pic;
-            });
+            elements[i].SetActive(true);
+            elements[i].SendMessage("SetAttireID", data[i], SendMessageOptions.RequireReceiver);
         }
         return data;
     }

@@ -11,7 +11,7 @@ public class ClothingManager : MonoBehaviour
     public UILabel m_Label_BG;
 
     private AvtData m_Data = new AvtData();
-    private bool m_bShowGirl = false;
+    private bool m_bShowGirl = true;
     private bool m_bShowFace = true;
     private UILabel[] m_PartLabels;
     private UILabel m_FaceLabel;
@@ -55,12 +55,11 @@ public class ClothingManager : MonoBehaviour
         Refresh();
     }
 
-    // 穿上或脱下一件:已穿着的再点一次为脱下
+    // 穿上一件,换下同部位的
     void SetAttireID(int nID)
     {
-        AttireTle.EAvtPart part = (AttireTle.EAvtPart)(nID / 1000);
         AvtData data = Data;
-        GameData.SetAvtPart(ref data, part, GameData.GetAvtPart(data, part) == nID ? 0 : nID);
+        GameData.SetAvtPart(ref data, (AttireTle.EAvtPart)(nID / 1000), nID);
         Data = data;
         Refresh();
     }

@@ -50,10 +50,14 @@ public class Clothing_Element : MonoBehaviour
         m_WearMark.SetActive(GameData.GetAvtPart(GameData.m_Avt, (AttireTle.EAvtPart)(m_nID / 1000)) == m_nID);
     }
 
-    //穿上或脱下,同部位的其他行一起刷新
+    //穿上或脱下(已穿着的再点一次),同部位的其他行一起刷新
     void OnClick()
     {
-        Base.GetInit().m_Girl.SendMessage("SetAttireID", m_nID, SendMessageOptions.RequireReceiver);
+        AttireTle.EAvtPart part = (AttireTle.EAvtPart)(m_nID / 1000);
+        if (GameData.GetAvtPart(GameData.m_Avt, part) == m_nID)
+            GameData.ModifyAvtInfo(part, 0);
+        else
+            Base.GetInit().m_Girl.SendMessage("SetAttireID", m_nID, SendMessageOptions.RequireReceiver);
         transform.parent.BroadcastMessage("RefreshWear", SendMessageOptions.DontRequireReceiver);
     }
 

@@ -13,6 +13,4 @@ public class NetPacket
     public Action<JObject> callback;
     //请求期间显示小loading
     public bool loading;
-    //失败时弹出网络异常窗口
-    public bool errorDialog = true;
 }

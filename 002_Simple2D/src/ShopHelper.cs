@@ -10,15 +10,18 @@ public class ShopHelper : Singleton<ShopHelper>
     // 寄售位:物品 id(0 为空)与价格,与服务器的 slots/price 同为 6 个
     public int[] mOnlineSaleItemID = new int[6];
     public int[] mOnlineSalePrize = new int[6];
+    // 已收到的上架、下架回复数:其间发出的内容请求的回复可能已过时,不再覆盖寄售位
+    private int mChanges;
 
     // 请求自己的寄售位内容
     public void OnAskOnlineShopContent(Action<JObject> callback)
     {
         CSAskOnlineWhoisInfo req = new CSAskOnlineWhoisInfo();
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
+        int nChanges = mChanges;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == 2 && nChanges == mChanges)
             {
                 mOnlineSaleItemID = resp["slots"].ToObject<int[]>();
                 mOnlineSalePrize = resp["price"].ToObject<int[]>();
@@ -41,6 +44,7 @@ public class ShopHelper : Singleton<ShopHelper>
             {
                 mOnlineSaleItemID[(int)resp["indx"]] = (int)resp["iid"];
                 mOnlineSalePrize[(int)resp["indx"]] = (int)resp["price"];
+                mChanges++;
                 Singleton<AttrireDepotHelper>.InStance().FillDepot((JArray)resp["depot"]);
             }
             callback(resp);
@@ -59,6 +63,7 @@ public class ShopHelper : Singleton<ShopHelper>
             {
                 mOnlineSaleItemID[(int)resp["indx"]] = 0;
                 mOnlineSalePrize[(int)resp["indx"]] = 0;
+                mChanges++;
                 Singleton<AttrireDepotHelper>.InStance().FillDepot((JArray)resp["depot"]);
             }
             callback(resp);

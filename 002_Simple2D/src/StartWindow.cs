@@ -10,6 +10,7 @@ public class StartWindow : MonoBehaviour, Foundation.IMonitor
 {
     public UILabel m_Label_Status;
     public GameObject m_Loading;
+    public GameObject m_Button_Start;
     private bool m_bUpdateFinish = false;
     private Foundation.EErrorCode m_eUpdateError = Foundation.EErrorCode.EERROR_CODE_OK;
 
@@ -38,10 +39,11 @@ public class StartWindow : MonoBehaviour, Foundation.IMonitor
         Login();
     }
 
-    //从世界地图返回开始界面时重新登录
+    //从世界地图返回开始界面:已注销,玩家点开始时再登录
     void Reset()
     {
-        Login();
+        m_Label_Status.text = "点击开始游戏";
+        m_Button_Start.SetActive(true);
     }
 
     //设置按钮
@@ -52,6 +54,7 @@ public class StartWindow : MonoBehaviour, Foundation.IMonitor
 
     void Login()
     {
+        m_Button_Start.SetActive(false);
         m_Label_Status.text = "登录中...";
         ShareManager.GetInit().LoginPlatform(OnLogin);
     }

@@ -4,8 +4,9 @@ using Newtonsoft.Json.Linq;
 
 /// <summary>
 /// Sends requests to the game server through the one WebClient and hands each decoded reply to its
-/// callback. Post shows the small loading while it waits; PostLit doesn't. A failed request opens the
-/// network-error window, whose Retry sends the same packet again.
+/// callback. Post shows the small loading while it waits; PostLit only when its loading argument says so.
+/// A failed request closes the small loading and opens the network-error window, whose Retry sends the
+/// same packet again.
 /// </summary>
 public class UnityHttpHelper : Singleton<UnityHttpHelper>
 {
@@ -22,21 +23,17 @@ public class UnityHttpHelper : Singleton<UnityHttpHelper>
 
     public void Post(object request, int timeout, Action<JObject> callback)
     {
-        NetPacket packet = new NetPacket();
-        packet.request = request;
-        packet.timeout = timeout;
-        packet.callback = callback;
-        packet.loading = true;
-        Send(packet);
+        PostLit(request, timeout, callback, true);
     }
 
-    public void PostLit(object request, int timeout, Action<JObject> callback, bool errorDialog = true)
+    // loading: false where the caller shows its own small loading or none
+    public void PostLit(object request, int timeout, Action<JObject> callback, bool loading = false)
     {
         NetPacket packet = new NetPacket();
         packet.request = request;
         packet.timeout = timeout;
         packet.callback = callback;
-        packet.errorDialog = errorDialog;
+        packet.loading = loading;
         Send(packet);
     }
 
@@ -59,10 +56,8 @@ public class UnityHttpHelper : Singleton<UnityHttpHelper>
 
     public void RaiseRequestError(NetPacket packet)
     {
-        if (packet.loading)
-            SmallLoading.GetInit().Close();
+        SmallLoading.GetInit().Close();
         DebugLogManager.LogError("请求失败:" + packet.error);
-        if (packet.errorDialog)
-            NetRequestManager.GetInit().AssumpsitEvent(packet);
+        NetRequestManager.GetInit().AssumpsitEvent(packet);
     }
 }

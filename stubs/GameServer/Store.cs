@@ -39,8 +39,9 @@ namespace GameServerStub
                 JObject l = (JObject)s["lucky"];
                 if ((int)l["free"] > 0) l["free"] = (int)l["free"] - 1;
                 else if (!Pay(s, 2, Now(l, "1"))) return new JObject { ["result"] = 40 };
+                JToken item = Draw(s, l);
                 JObject reply = Totals(s);
-                reply["item"] = Draw(s, l);
+                reply["item"] = item;
                 reply["free"] = l["free"];
                 return reply;
             });

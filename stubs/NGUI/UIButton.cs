@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIButton, with the project's SetClickEvent extension: a click calls the
-// handler with the parameter given.
+// handler with the parameter given. A disabled button takes no clicks: its collider is switched off.
 using UnityEngine;
 
 public class UIButton : UIButtonColor
@@ -9,8 +9,14 @@ public class UIButton : UIButtonColor
 
     public bool isEnabled
     {
-        get { return enabled; }
-        set { enabled = value; }
+        get { Collider c = GetComponent<Collider>(); return enabled && (c == null || c.enabled); }
+        set
+        {
+            Collider c = GetComponent<Collider>();
+            if (c != null) c.enabled = value;
+            else enabled = value;
+            SetState(value ? State.Normal : State.Disabled, false);
+        }
     }
 
     public void SetClickEvent(ClickEvent handler)

@@ -1,11 +1,13 @@
 // Stand-in for the Unity player: creates the first scene (UI, tag "UI", with Base; GameData), runs frames,
 // and takes typed commands on standard input: show [PATH], click PATH, press PATH true|false,
-// drag PATH X Y, input PATH TEXT, wait SECONDS, quit. PATH is the object path under UI.
+// drag PATH X Y, input PATH TEXT, wait SECONDS, quit. PATH is the object path under UI; a step
+// NAME#N picks the n-th child of that name.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json.Linq;
@@ -101,10 +103,19 @@ public static class Program
         return DateTime.MinValue;
     }
 
+    /// <summary>The object at path under UI; a step NAME#N picks the n-th child of that name (rows copied at run time share one).</summary>
     public static GameObject Find(string path)
     {
-        Transform t = ui.transform.Find(path);
-        if (t == null) throw new ArgumentException("no object at " + path);
+        Transform t = ui.transform;
+        foreach (string step in path.Split('/'))
+        {
+            int hash = step.LastIndexOf('#'), n;
+            if (hash > 0 && int.TryParse(step.Substring(hash + 1), out n))
+                t = t.Cast<Transform>().Where(c => c.name == step.Substring(0, hash)).ElementAtOrDefault(n - 1);
+            else
+                t = t.Find(step);
+            if (t == null) throw new ArgumentException("no object at " + path);
+        }
         return t.gameObject;
     }
 

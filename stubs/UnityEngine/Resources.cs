@@ -1,7 +1,8 @@
 // Stand-in for Unity's Resources, TextAsset, Texture and AssetBundle. Resources load from
 // 002_Simple2D/Resources: a window view (a JSON file naming the scripts on the window's root and the
 // objects of their serialized fields) becomes a GameObject, other files become TextAssets, and missing
-// art is a blank Texture2D. A placeholder bundle file gives a blank Texture or a GameObject named after it.
+// art is a blank Texture2D. A placeholder bundle file gives a blank Texture, the object of the view it holds,
+// or a GameObject named after it.
 using System;
 using System.IO;
 using System.Linq;
@@ -74,8 +75,16 @@ namespace UnityEngine
     {
         internal string file;
         internal byte[] data;
-        // A placeholder bundle holds the name of its main asset's type: "Texture2D" gives a blank texture.
-        public Object mainAsset { get { return Load(name, Kind() == "Texture2D" ? typeof(Texture2D) : typeof(Object)); } }
+        // A placeholder bundle holds the name of its main asset's type ("Texture2D" gives a blank texture)
+        // or the view of its main object.
+        public Object mainAsset
+        {
+            get
+            {
+                string kind = Kind();
+                return kind.StartsWith("{") ? Views.Build(name, kind) : Load(name, kind == "Texture2D" ? typeof(Texture2D) : typeof(Object));
+            }
+        }
         string Kind() { byte[] b = data ?? (file != null && File.Exists(file) ? File.ReadAllBytes(file) : new byte[0]); return Encoding.UTF8.GetString(b).Trim(); }
         public Object Load(string name) { return Load(name, typeof(Object)); }
         public Object Load(string name, Type type)
