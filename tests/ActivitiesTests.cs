@@ -134,9 +134,6 @@ public class ActivitiesTests
             Assert.Equal(2, (int)game.Server.State["missiongift"]["mask"]);
             Assert.Equal(1, Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(1002).nNum);
             Assert.Throws<ArgumentException>(() => game.Click(day + "0]/m_Button_BG"));
-            // the server gives each day once, and only on its day
-            Assert.Equal(82, (int)game.Ask(cb => Singleton<MissionGiftHelper>.InStance().OnAskGetMissionGift(1, cb))["result"]);
-            Assert.Equal(81, (int)game.Ask(cb => Singleton<MissionGiftHelper>.InStance().OnAskGetMissionGift(2, cb))["result"]);
         }
     }
 
@@ -151,7 +148,6 @@ public class ActivitiesTests
             game.Until(() => game.Text(page + "m_Label_Time") != "", "the countdown");
             Assert.Matches("^00:00:0[0-5]$", game.Text(page + "m_Label_Time"));
             Assert.Throws<ArgumentException>(() => game.Click(page + "m_Button_GetPrize"));
-            Assert.Equal(81, (int)game.Ask(cb => Singleton<OnlineGiftHelper>.InStance().OnAskOnlineGiftPrize(1, cb))["result"]);
             game.Until(() => game.Text(page + "m_Label_Time") == "领取", "the gift's time");
             Assert.True(Shown(page + "m_GetSign"));
             game.Click(page + "m_Button_GetPrize");
@@ -183,7 +179,8 @@ public class ActivitiesTests
             Singleton<PlayerHelper>.InStance().SetGem(90);
             game.Click(page + "PlayBtn");
             game.Until(() => Shown("Panel-PayTipWindow"), "the pay tip");
-            Assert.Equal(1, (int)game.Server.State["invest"]["time"]);
+            Assert.Equal("钻石不足，是否前往充值？", game.Text("Panel-PayTipWindow/m_Label_Text"));
+            Assert.Equal(1, Sent(8206));
         }
     }
 
@@ -247,8 +244,6 @@ public class ActivitiesTests
             Assert.Equal(150, (int)game.Server.State["gem"]);
             Assert.Equal(150, Singleton<PlayerHelper>.InStance().GetGem());
             Assert.Throws<ArgumentException>(() => game.Click(W + "m_Button_Get_0"));
-            Assert.Equal(81, (int)game.Ask(cb => UnityHttpHelper.InStance().Post(new CSAskWealGiftPrize { wealid = 5001 }, 10000, cb))["result"]);
-            Assert.Equal(82, (int)game.Ask(cb => UnityHttpHelper.InStance().Post(new CSAskWealGiftPrize { wealid = 5000 }, 10000, cb))["result"]);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using GameServerStub;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -87,13 +88,10 @@ public sealed class Game : IDisposable
         return Program.Find(path).activeInHierarchy;
     }
 
-    /// <summary>Sends a request through the game's helper and runs frames until the reply is in.</summary>
-    public JObject Ask(Action<Action<JObject>> ask)
+    /// <summary>How many requests of the op the game has sent, from its request log.</summary>
+    public static int Sent(int op)
     {
-        JObject reply = null;
-        ask(r => reply = r);
-        Until(() => reply != null, "the reply");
-        return reply;
+        lock (Engine.Log) return Engine.Log.Count(l => l.StartsWith("[HTTP_REQUEST::]") && Regex.IsMatch(l, "\"op\":" + op + "\\b"));
     }
 
     /// <summary>How many of the cloth the server holds for the player.</summary>
@@ -110,7 +108,6 @@ public sealed class Game : IDisposable
         return this;
     }
 
-    public string Show(string path) { return Program.Show(Program.Find(path)); }
     public void Click(string path) { Program.Send(Program.Find(path), "OnClick", null); }
     public void Type(string path, string text) { Program.TypeText(Program.Find(path), text); }
     public string Text(string path) { return Program.Find(path).GetComponent<UILabel>().text; }

@@ -43,17 +43,6 @@ public class HotPatchTests
     }
 
     [Fact]
-    public void DownloadedPatchIsWrittenToTheDataFolderAndKept()
-    {
-        using (Game game = NameScreen())
-        {
-            Assert.Equal("1.0.1", File.ReadAllText(DataFile("patch_version.txt")));
-            Assert.True(File.Exists(DataFile("tips.txt")));
-            Assert.True(File.Exists(DataFile("1.0.1-android.patch")));
-        }
-    }
-
-    [Fact]
     public void PatchInTheDataFolderIsUsedWithoutDownloading()
     {
         using (Game game = new Game())

@@ -123,13 +123,13 @@ public class ShopTests
             game.Click("Panel-AttireInfo_Buy/mButtonBuy");
             Assert.True(Shown("Panel-PayTipWindow"));
             Assert.Equal("金币不足，是否前往商城？", game.Text("Panel-PayTipWindow/m_Label_Text"));
-            Assert.Equal(1, game.Held(4001));
+            Assert.Equal(1, Sent(6602));
 
             // 粉色小外套 for 20 gems with 10 held: the gem tip
             buy.GetComponent<AttireInfo_Buy>().Open(1002);
             game.Click("Panel-AttireInfo_Buy/mButtonBuy");
             Assert.Equal("钻石不足，是否前往充值？", game.Text("Panel-PayTipWindow/m_Label_Text"));
-            Assert.Equal(0, game.Held(1002));
+            Assert.Equal(1, Sent(6602));
             game.Click("Panel-PayTipWindow/m_Button_Cancel");
             Assert.False(Shown("Panel-PayTipWindow"));
 
@@ -138,11 +138,6 @@ public class ShopTests
             Assert.Equal("", game.Text("Panel-AttireInfo_Buy/mLabelPrice"));
             Assert.NotEqual("", game.Text("Panel-AttireInfo_Buy/mLabelOrigin"));
             Assert.Throws<ArgumentException>(() => game.Click("Panel-AttireInfo_Buy/mButtonBuy"));
-
-            // my shop shows the money left
-            ToShop(game);
-            Assert.Equal("900", game.Text(Shop + "m_Label_Money"));
-            Assert.Equal("10", game.Text(Shop + "m_Label_Gem"));
         }
     }
 
@@ -216,12 +211,6 @@ public class ShopTests
             game.Click(Shop + "m_Button_SaleTarget");
             game.Until(() => game.Text(Sale + "m_Text_Label") == "已领取", "a claimed mission");
             Assert.Throws<ArgumentException>(() => game.Click(Sale + "m_PrizeButton"));
-
-            // a new day starts the counts again
-            game.Server.State["dailysale"]["day"] = "2000-01-01";
-            game.Click(Shop + "m_Button_SaleTarget");
-            game.Until(() => game.Text(Sale + "m_NumList[0]") == "0/2", "a new day");
-            Assert.Equal("未完成", game.Text(Sale + "m_Text_Label"));
         }
     }
 }

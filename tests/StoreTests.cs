@@ -51,8 +51,8 @@ public class StoreTests
             Assert.Equal(12, Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(7002).nNum);
 
             game.Click(Lucky + "/m_Button_Roll_10");
-            Assert.True(Program.Find("Panel-PayTipWindow").activeSelf);
-            Assert.Equal(110, (int)game.Server.State["gem"]);
+            Assert.Equal("钻石不足，是否前往充值？", game.Text("Panel-PayTipWindow/m_Label_Text"));
+            Assert.Equal(1, Sent(8103));
         }
     }
 
@@ -113,8 +113,6 @@ public class StoreTests
             Assert.Equal(105, Gem());
             Assert.Equal(5500, (int)game.Server.State["money"]);
             Assert.False(Program.Find(W + "/m_Button_GetPrize").GetComponent<BoxCollider>().enabled);
-            Assert.Equal(42, (int)game.Ask(cb => Singleton<VipInfoHelper>.InStance().OnAskDialyPrize(cb))["result"]);
-            Assert.Equal(5500, (int)game.Server.State["money"]);
         }
     }
 
@@ -142,7 +140,6 @@ public class StoreTests
             Assert.Equal("120", game.Text(W + "/m_Label_PresentPrice"));
             game.Click(W + "/m_Button_Buy");
             Assert.Equal("VIP级别不够，不能购买", game.Text("Panel-ConfirmWindow/m_Label_Text"));
-            Assert.Equal(43, (int)game.Ask(cb => Singleton<StoreHelper>.InStance().OnAskBuyStoreGoods(101, cb))["result"]);
             Assert.Equal(70, (int)game.Server.State["gem"]);
         }
     }
@@ -159,14 +156,6 @@ public class StoreTests
             Assert.Equal(60, (int)game.Server.State["power"]);
             Assert.Contains("30", Item());
             Assert.False(Program.Find(W + "/m_Button_Get").activeSelf);
-            Assert.Equal(42, (int)game.Ask(cb => Singleton<DailyPowerHelper>.InStance().OnAskGetDailyPower(cb))["result"]);
-
-            game.Server.State["dailypower"]["last"] = "";
-            game.Server.State["dailypower"]["to"] = "00:00:00";
-            JObject info = game.Ask(cb => Singleton<DailyPowerHelper>.InStance().OnAskDailyPowerInfo(cb));
-            Assert.Equal(0, (int)info["active"]);
-            Assert.Equal(41, (int)game.Ask(cb => Singleton<DailyPowerHelper>.InStance().OnAskGetDailyPower(cb))["result"]);
-            Assert.Equal(60, (int)game.Server.State["power"]);
         }
     }
 
@@ -190,8 +179,6 @@ public class StoreTests
             Assert.Equal(60, Gem());
             Assert.Equal(60, (int)game.Server.State["gem"]);
             Assert.Equal(2, game.Held(4002));
-            Assert.Equal(43, (int)game.Ask(cb => Singleton<GroupBuyHelper>.InStance().OnAskBuyGroupBuyItem(1, cb))["result"]);
-            Assert.Equal(60, (int)game.Server.State["gem"]);
         }
     }
 

@@ -11,6 +11,7 @@ public class UserNameTests
     {
         using (Game game = NameScreen())
         {
+            game.Type(Name, "");
             game.Click("Panel-UserName/Btn_Random");
             Assert.NotEqual("", game.Text(Name));
             game.Type(Name, "丽丽");

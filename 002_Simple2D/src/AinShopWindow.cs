@@ -1,18 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// My shop (Panel-AinShop), reached from the world map: the player's gold and gems, and the way to the
-/// sale slots, the daily clearance-sale mission and back to the map.
+/// My shop (Panel-AinShop), reached from the world map: the way to the sale slots, the daily clearance-sale
+/// mission and back to the map.
 /// </summary>
 public class AinShopWindow : MonoBehaviour
 {
-    public UILabel m_Label_Money;
-    public UILabel m_Label_Gem;
-
+    // 每次回到店里都会收到 Reset,没有要刷新的内容
     void Reset()
     {
-        m_Label_Money.text = Singleton<PlayerHelper>.InStance().GetMoney().ToString();
-        m_Label_Gem.text = Singleton<PlayerHelper>.InStance().GetGem().ToString();
     }
 
     void OpenCheckWindow()

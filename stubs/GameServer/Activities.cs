@@ -58,7 +58,7 @@ namespace GameServerStub
                 if (Running(s, 7) == null) return new JObject { ["result"] = 80 };
                 if (session == 0 || (int)req["session"] != session || (string)o["since"] == "" || Left(o) > 0) return new JObject { ["result"] = 81 };
                 JToken gift = o["gifts"].First(g => (int)g["id"] == session);
-                foreach (JToken p in gift["prize"]) Grant(s, (int)p["type"], (int)p["param"]);
+                foreach (JToken p in gift["prize"]) Store.Grant(s, (int)p["type"], (int)p["param"]);
                 JToken next = o["gifts"].FirstOrDefault(g => (int)g["id"] > session);
                 o["session"] = next == null ? 0 : (int)next["id"];
                 o["since"] = DateTime.Now.ToString("o");
@@ -120,7 +120,7 @@ namespace GameServerStub
                 JToken weal = s["weal"][wealid];
                 if (weal == null || (int)s["payrmbnew"] < (int)weal["need"]) return new JObject { ["result"] = 81 };
                 if (s["wealflag"].Any(w => (string)w == wealid)) return new JObject { ["result"] = 82 };
-                foreach (JToken p in weal["prizes"]) Grant(s, (int)p["type"], (int)p["param"]);
+                foreach (JToken p in weal["prizes"]) Store.Grant(s, (int)p["type"], (int)p["param"]);
                 ((JArray)s["wealflag"]).Add(int.Parse(wealid));
                 return new JObject { ["result"] = 2, ["prizes"] = weal["prizes"] };
             });
@@ -165,13 +165,6 @@ namespace GameServerStub
         {
             JToken m = s["material"] == null ? null : s["material"].FirstOrDefault(x => (int)x["id"] == id);
             return m == null ? 0 : (int)m["num"];
-        }
-
-        // Clothes go into the depot; the rest as the store gives them.
-        static void Grant(JObject s, int type, int param)
-        {
-            if (type == 8) Clothes.Add(s, param >> 16, Math.Max(param & 0xFFFF, 1));
-            else Store.Grant(s, type, param);
         }
     }
 }

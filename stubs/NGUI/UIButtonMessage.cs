@@ -6,13 +6,11 @@ public class UIButtonMessage : MonoBehaviour
 {
     public GameObject target;
     public string functionName;
-    public bool includeChildren;
 
     void OnClick()
     {
         GameObject go = target != null ? target : gameObject;
         if (string.IsNullOrEmpty(functionName)) return;
-        if (includeChildren) go.BroadcastMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
-        else go.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }
 }

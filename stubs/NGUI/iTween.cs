@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, spring, easeInOutQuad, easeOutQuad }
+    public enum EaseType { linear, spring }
 
     private Hashtable mArgs;
     private Vector3 mFrom;

@@ -25,16 +25,12 @@ namespace UnityEngine
             else if (method == "Pay" || method == "Order")
                 UnitySendMessage(target, "OnPay", "fail");
         }
-        public T Call<T>(string method, params object[] args) { Call(method, args); return default(T); }
-        public void CallStatic(string method, params object[] args) { Call(method, args); }
-        public T CallStatic<T>(string method, params object[] args) { Call(method, args); return default(T); }
         public T GetStatic<T>(string field)
         {
             Debug.Log("[Java] " + className + "." + field);
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(className + "." + field);
             return default(T);
         }
-        public T Get<T>(string field) { return GetStatic<T>(field); }
         public void Dispose() { }
 
         /// <summary>UnityPlayer.UnitySendMessage: the Java side's answer to a named object.</summary>

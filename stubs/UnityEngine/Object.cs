@@ -33,17 +33,9 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
         public static void Destroy(Object obj, float t) { Engine.DestroyLater(obj, t); }
         public static void DontDestroyOnLoad(Object obj) { }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return Engine.AllActive().SelectMany(go => go.components).OfType<T>().ToArray();
-        }
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (GameObject go in Engine.AllActive())
-                foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c)) return c;
-            return null;
         }
     }
 
@@ -53,7 +45,6 @@ namespace UnityEngine
         internal bool active = true;
         internal bool isAsset;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
@@ -126,7 +117,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindWithTag(string tag) { return Engine.AllActive().FirstOrDefault(go => go.tag == tag); }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
@@ -168,12 +158,10 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-        public bool CompareTag(string t) { return gameObject.tag == t; }
         public void SendMessage(string method) { gameObject.SendMessage(method); }
         public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
         public void SendMessage(string method, SendMessageOptions options) { gameObject.SendMessage(method, options); }

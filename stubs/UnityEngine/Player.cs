@@ -13,11 +13,6 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 
     public static class Time
     {
@@ -49,7 +44,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string persistentDataPath { get { Directory.CreateDirectory(Engine.DataPath); return Engine.DataPath.Replace('\\', '/'); } }
         public static string streamingAssetsPath { get { return Path.Combine(Engine.ProjectRoot, "002_Simple2D", "StreamingAssets").Replace('\\', '/'); } }
-        public static string dataPath { get { return Path.Combine(Engine.ProjectRoot, "002_Simple2D").Replace('\\', '/'); } }
         public static NetworkReachability internetReachability
         {
             get
@@ -60,12 +54,9 @@ namespace UnityEngine
                     : kind == "none" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
             }
         }
-        public static int loadedLevel { get; private set; }
-        public static void LoadLevel(int index) { Debug.Log("Application.LoadLevel " + index); loadedLevel = index; }
-        public static void LoadLevel(string name) { Debug.Log("Application.LoadLevel " + name); }
+        public static void LoadLevel(int index) { Debug.Log("Application.LoadLevel " + index); }
         public static AsyncOperation LoadLevelAsync(int index) { LoadLevel(index); return new AsyncOperation { isDone = true }; }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
-        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public static class PlayerPrefs
@@ -85,8 +76,6 @@ namespace UnityEngine
         static object Get(string key) { object v; return Values.TryGetValue(key, out v) ? v : null; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int def) { object v = Get(key); return v == null ? def : Convert.ToInt32(v); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float def) { object v = Get(key); return v == null ? def : Convert.ToSingle(v); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string def) { object v = Get(key); return v == null ? def : v.ToString(); }
         public static void SetInt(string key, int value) { Values[key] = value; Save(); }

@@ -93,8 +93,6 @@ namespace UnityEngine
             if (type == typeof(TextAsset)) return new TextAsset(name, file != null && File.Exists(file) ? File.ReadAllBytes(file) : new byte[0]);
             return new GameObject(name, true);
         }
-        public Object LoadAsset(string name) { return Load(name); }
-        public Object LoadAsset(string name, Type type) { return Load(name, type); }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 }
