@@ -169,6 +169,26 @@ public class ContestTests
             Assert.Equal("450", rows.GetChild(0).GetComponent<ScoreTaxis_Element>().m_Score_Label.GetComponent<UILabel>().text);
             Assert.Equal("300", rows.GetChild(1).GetComponent<ScoreTaxis_Element>().m_Score_Label.GetComponent<UILabel>().text);
             Assert.False(rows.GetChild(2).gameObject.activeSelf);
+
+            // the way back: the entry's buttons work again; then twelve players, and a drag on a row
+            // brings the later rows up, no further than the last allows, and back no further than the first
+            game.Click("Panel-Theme-Taxis/Btn_Close");
+            Assert.True(Shown("Panel-Attire-Theme") && !Shown("Panel-Theme-Taxis"));
+            game.Click("Panel-Attire-Theme/Btn_Join");
+            game.Until(() => Sent(7308) == 4, "the join's request");
+            game.Click("Panel-Attire-Theme/Btn_Close");
+            Assert.True(Shown("Panel-MatchEntryWindow"));
+            for (int i = 0; i < 10; i++) ((JArray)game.Server.State["others"]).Add(new JObject { ["uid"] = "p" + i, ["name"] = "p" + i, ["theme"] = 10 + i });
+            game.Click("Panel-MatchEntryWindow/mButtonTheme");
+            game.Click("Panel-Attire-Theme/Btn_Taxis");
+            game.Until(() => rows.GetChild(11).gameObject.activeSelf, "twelve rows");
+            float top = rows.position.y;
+            Program.Send(rows.GetChild(0).gameObject, "OnDrag", new Vector2(0, 2000));
+            Engine.Step(1f);
+            Assert.Equal(top + 130 * 0.001041667f * 4, rows.position.y, 4);
+            Program.Send(rows.GetChild(11).gameObject, "OnDrag", new Vector2(0, -2000));
+            Engine.Step(1f);
+            Assert.Equal(top, rows.position.y, 4);
         }
     }
 

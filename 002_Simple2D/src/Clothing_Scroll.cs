@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 试衣间时装列表的上下滚动:拖动给出一个力,列表的 Y 在 [MinTop, MaxTop] 间移动,松开后逐渐停下。
-/// 与 Clothing 同在列表对象上,接收它的 SetMinTop、SetMaxTop、SetDest_Y、ResetForce。
+/// 试衣间时装列表和主题赛排行榜的上下滚动:拖动给出一个力,列表的 Y 在 [MinTop, MaxTop] 间移动,松开后逐渐停下。
+/// 与 Clothing 或 ScoreTaxisWindow 同在列表对象上,接收它的 SetMinTop、SetMaxTop、SetDest_Y、ResetForce。
 /// </summary>
 public class Clothing_Scroll : MonoBehaviour
 {

@@ -93,6 +93,13 @@ public class ScoreTaxisWindow : MonoBehaviour
 		Taxis_Theme();
 	}
 
+	void Close()
+	{
+		Base.GetInit().GetWindow("Panel-Theme-Taxis").SetActive(false);
+		Base.GetInit().GetWindow("Panel-Attire-Theme").SetActive(true);
+		Base.GetInit().GetWindow("Panel-Attire-Theme").SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
+	}
+
 	void Taxis_Theme()
 	{
 		CSAskCompetitionRanking tmpReq = new CSAskCompetitionRanking();
