@@ -47,10 +47,11 @@ public class HotPatchTests
     {
         using (Game game = new Game())
         {
-            PlaceLocally(Patch("a.txt=local"));
+            PlaceLocally(Patch("a.txt=local", "sub/b.txt=deep"));
             game.Start();
             game.Until(() => Shown("Panel-UserName"), "the update and sign-in");
             Assert.Equal("local", File.ReadAllText(DataFile("a.txt")));
+            Assert.Equal("deep", File.ReadAllText(DataFile("sub/b.txt")));
         }
     }
 

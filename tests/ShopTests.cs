@@ -55,6 +55,13 @@ public class ShopTests
             game.Click("Panel-CheckConfirm/m_Button_Sub");
             game.Click("Panel-CheckConfirm/m_Button_Sub");
             Assert.Equal("100", game.Text("Panel-CheckConfirm/m_Label_Price"));
+            // typed digit by digit: a part of the price stays, a letter is refused
+            game.Type("Panel-CheckConfirm/m_Label_Price", "1");
+            game.Until(() => true, "a frame");
+            Assert.Equal("1", game.Text("Panel-CheckConfirm/m_Label_Price"));
+            game.Type("Panel-CheckConfirm/m_Label_Price", "1x");
+            game.Until(() => true, "a frame");
+            Assert.Equal("1", game.Text("Panel-CheckConfirm/m_Label_Price"));
             game.Type("Panel-CheckConfirm/m_Label_Price", "150");
             game.Until(() => true, "a frame");
             game.Click("Panel-CheckConfirm/m_Button_Confirm");

@@ -64,6 +64,7 @@ public class WorldMapTests
             Assert.Equal("切换地图", game.Text(Map + "m_MissionName_Label"));
             Assert.Equal("1/3", game.Text(Map + "m_Label_Unlock"));
             Assert.True(Shown(Map + "m_Icon_S") && Shown("Level-WorldMap/m_Right_Obj") && Shown("Level-WorldMap/m_Right_Idle"));
+            Assert.Equal("领取条件：解锁下一关地图，需要达成3个S评价", game.Text(Map + "MapCondition/m_Label_Info"));
 
             game.Click("Level-WorldMap/m_Switch_Next_Obj");
             game.Until(() => PlayerHelper.InStance().nMap == 2 && Shown("Level-WorldMap/m_Switch_Last_Obj"), "map 2");

@@ -142,7 +142,7 @@ public sealed  class  StatAgent : MonoBehaviour
 		}
 		catch(Exception e)
 		{
-
+			Debug.LogWarning("分享异常:" + e.Message);
 		}
     }
 

@@ -290,6 +290,8 @@ public class ActivitiesEvent : MonoBehaviour
         m_Part_Obj.SetActive(false);
         CloseWindowList();
         m_SuitShowing_Obj.SetActive(true);
+        mClothObj.SetActive(false);
+        mOtherObj.SetActive(false);
         m_SuitShowing_Obj.GetComponent<SuitShowing>().SetData(EAcitivityType.EActivity_Suit_MarryDay);
         NewbieNext();
     }
@@ -298,6 +300,8 @@ public class ActivitiesEvent : MonoBehaviour
         m_Part_Obj.SetActive(false);
         CloseWindowList();
         m_SuitShowing_Obj.SetActive(true);
+        mClothObj.SetActive(false);
+        mOtherObj.SetActive(false);
         m_SuitShowing_Obj.GetComponent<SuitShowing>().SetData(EAcitivityType.EActivity_Suit_StayTogetherForever);
         NewbieNext();
     }
@@ -306,6 +310,8 @@ public class ActivitiesEvent : MonoBehaviour
         m_Part_Obj.SetActive(false);
         CloseWindowList();
         m_SuitShowing_Obj.SetActive(true);
+        mClothObj.SetActive(false);
+        mOtherObj.SetActive(false);
         m_SuitShowing_Obj.GetComponent<SuitShowing>().SetData(EAcitivityType.EActivity_Suit_Taurus);
         NewbieNext();
     }
@@ -314,6 +320,8 @@ public class ActivitiesEvent : MonoBehaviour
         m_Part_Obj.SetActive(false);
         CloseWindowList();
         m_SuitShowing_Obj.SetActive(true);
+        mClothObj.SetActive(false);
+        mOtherObj.SetActive(false);
         m_SuitShowing_Obj.GetComponent<SuitShowing>().SetData(EAcitivityType.EActivity_Suit_Succubus);
         NewbieNext();
     }
@@ -322,6 +330,8 @@ public class ActivitiesEvent : MonoBehaviour
         m_Part_Obj.SetActive(false);
         CloseWindowList();
         m_SuitShowing_Obj.SetActive(true);
+        mClothObj.SetActive(false);
+        mOtherObj.SetActive(false);
         m_SuitShowing_Obj.GetComponent<SuitShowing>().SetData(EAcitivityType.EActivity_Suit_ChildDay);
         NewbieNext();
     }
@@ -330,6 +340,8 @@ public class ActivitiesEvent : MonoBehaviour
         m_Part_Obj.SetActive(false);
         CloseWindowList();
         m_SuitShowing_Obj.SetActive(true);
+        mClothObj.SetActive(false);
+        mOtherObj.SetActive(false);
         m_SuitShowing_Obj.GetComponent<SuitShowing>().SetData(EAcitivityType.EActivity_Suit_Lass);
         NewbieNext();
     }
@@ -340,7 +352,9 @@ public class ActivitiesEvent : MonoBehaviour
         // component.
         m_Part_Obj.SetActive(false);
         CloseWindowList();
+        m_SuitShowing_Obj.SetActive(false);
         mClothObj.SetActive(true);
+        mOtherObj.SetActive(false);
         mClothObj.GetComponent<ClothShowing>().SetData(EAcitivityType.EActivity_Cloth_1);
         NewbieNext();
     }
@@ -349,7 +363,9 @@ public class ActivitiesEvent : MonoBehaviour
     {
         m_Part_Obj.SetActive(false);
         CloseWindowList();
+        m_SuitShowing_Obj.SetActive(false);
         mClothObj.SetActive(true);
+        mOtherObj.SetActive(false);
         mClothObj.GetComponent<ClothShowing>().SetData(EAcitivityType.EActivity_Cloth_2);
         NewbieNext();
     }
@@ -357,7 +373,9 @@ public class ActivitiesEvent : MonoBehaviour
     {
         m_Part_Obj.SetActive(false);
         CloseWindowList();
+        m_SuitShowing_Obj.SetActive(false);
         mClothObj.SetActive(true);
+        mOtherObj.SetActive(false);
         mClothObj.GetComponent<ClothShowing>().SetData(EAcitivityType.EActivity_Cloth_3);
         NewbieNext();
     }
@@ -365,7 +383,9 @@ public class ActivitiesEvent : MonoBehaviour
     {
         m_Part_Obj.SetActive(false);
         CloseWindowList();
+        m_SuitShowing_Obj.SetActive(false);
         mClothObj.SetActive(true);
+        mOtherObj.SetActive(false);
         mClothObj.GetComponent<ClothShowing>().SetData(EAcitivityType.EActivity_Cloth_4);
         NewbieNext();
     }
@@ -375,6 +395,8 @@ public class ActivitiesEvent : MonoBehaviour
         // Item showcases 22 to 25 map to Other_1 to Other_4 on the shared OtherShowing component.
         m_Part_Obj.SetActive(false);
         CloseWindowList();
+        m_SuitShowing_Obj.SetActive(false);
+        mClothObj.SetActive(false);
         mOtherObj.SetActive(true);
         mOtherObj.GetComponent<OtherShowing>().SetData(EAcitivityType.EActivity_Other_1);
         NewbieNext();
@@ -383,6 +405,8 @@ public class ActivitiesEvent : MonoBehaviour
     {
         m_Part_Obj.SetActive(false);
         CloseWindowList();
+        m_SuitShowing_Obj.SetActive(false);
+        mClothObj.SetActive(false);
         mOtherObj.SetActive(true);
         mOtherObj.GetComponent<OtherShowing>().SetData(EAcitivityType.EActivity_Other_2);
         NewbieNext();
@@ -391,6 +415,8 @@ public class ActivitiesEvent : MonoBehaviour
     {
         m_Part_Obj.SetActive(false);
         CloseWindowList();
+        m_SuitShowing_Obj.SetActive(false);
+        mClothObj.SetActive(false);
         mOtherObj.SetActive(true);
         mOtherObj.GetComponent<OtherShowing>().SetData(EAcitivityType.EActivity_Other_3);
         NewbieNext();
@@ -399,6 +425,8 @@ public class ActivitiesEvent : MonoBehaviour
     {
         m_Part_Obj.SetActive(false);
         CloseWindowList();
+        m_SuitShowing_Obj.SetActive(false);
+        mClothObj.SetActive(false);
         mOtherObj.SetActive(true);
         mOtherObj.GetComponent<OtherShowing>().SetData(EAcitivityType.EActivity_Other_4);
         NewbieNext();

@@ -43,7 +43,10 @@ public class AttireMagic_Element : MonoBehaviour
         this.SendMessage("LoadClothingRes", nID, SendMessageOptions.DontRequireReceiver);
 
         AttireTle tle = AttireTleHelper.InStance().FindAttireTle(nID);
-        // FindAttireTle's result is used without a null check here.
+        if( null == tle )
+        {
+            return;
+        }
         m_Name_Label.GetComponent<UILabel>().text = tle.strName;
 
         for( int i=0; i < m_Lv_List.Count; i++ )

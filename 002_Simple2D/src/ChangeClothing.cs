@@ -710,13 +710,16 @@ public GameObject m_Detail_UI;
     }
 
     /// <summary>
-    /// Counts items marked both new and active for the part. FindAttireTypeDepot must not return
-    /// null here, or Length throws.
+    /// Counts items marked both new and active for the part; a part with no depot counts none.
     /// </summary>
     int GetNewItemNum(AttireTle.EAvtPart part)
     {
         int nNewNum = 0;
         AttireInst[] clothesArr = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot(part);
+        if (clothesArr == null)
+        {
+            return nNewNum;
+        }
         for (int j = 0; j < clothesArr.Length; ++j )
         {
             if (clothesArr[j].nNewFlag == 1 && clothesArr[j].nActiveFlag == 1)

@@ -35,12 +35,15 @@ public class CheckConfirmWindow : MonoBehaviour {
 			return;
 		}
 
-		//转成int，异常会出
-		m_nGem = System.Convert.ToInt32(strPrice);
+		// Text that is not a number gives back the last price.
+		int nGem;
+		if( !int.TryParse(strPrice, out nGem) ){
+			nGem = m_nGem;
+		}
 		
-		// The price is kept between the sale minimum and 9999, for example 50 becomes 100 and
-		// 12000 becomes 9999.
-		m_nGem = Mathf.Clamp(m_nGem , m_nSalePrice_Min , 9999);
+		// The price is kept at most 9999, for example 12000 becomes 9999; the sale minimum is
+		// applied on Confirm, so a price can be typed digit by digit.
+		m_nGem = Mathf.Min(nGem , 9999);
 
 		m_Label_Price.GetComponent<UILabel>().text = string.Format("{0}",m_nGem);
 	}
@@ -53,7 +56,7 @@ public class CheckConfirmWindow : MonoBehaviour {
 
 		// An unknown ID leaves m_Data null, so Confirm must not be reached in that state.
 		if(m_Data == null){
-			m_IconObj.GetComponent<UISprite>().spriteName = "";
+			m_IconObj.GetComponent<UITexture>().mainTexture = null;
 			m_Label_Price.GetComponent<UILabel>().text = "";
 			return;
 		}

@@ -26,6 +26,7 @@ public class FriendAdd : MonoBehaviour
 
     private void FindFriend(string name)
     {
+        StopCoroutine("ShowFriendObjList");
         for (int i = 0; i < FriendObjList.Count; i++)
         {
             Destroy(FriendObjList[i]);
@@ -92,6 +93,7 @@ public class FriendAdd : MonoBehaviour
                 tempInfo.SetInfo(mFriendList[i]);
             }else{
                 var obj = (GameObject)Instantiate(friendObj);
+                FriendObjList.Add(obj);
                 obj.SetActive(true);
                 obj.transform.parent = uiGrid.transform;
                 obj.transform.localScale = Vector3.one;
@@ -100,7 +102,6 @@ public class FriendAdd : MonoBehaviour
                 yield return new WaitForSeconds(0.02f);
                 uiGrid.Reposition();
                 tempInfo.SetInfo(mFriendList[i]);
-                FriendObjList.Add(obj);
             }
         }
 

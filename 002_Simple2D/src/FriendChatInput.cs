@@ -37,6 +37,12 @@ public class FriendChatInput : MonoBehaviour
                 info.txt = Base64Util.Encode(str);
                 UnityHttpHelper.InStance().Post(info, 10000, (JObject resp) =>
                 {
+                    int result = (int)resp["result"];
+                    if (result != 2)
+                    {
+                        GameData.ShowNotice(result);
+                        return;
+                    }
                     var name = resp["chat"]["fname"].ToString();
                     var temptxt = resp["chat"]["txt"].ToString();
                     AddText(name, temptxt, "[f37e45]", "[000000]");

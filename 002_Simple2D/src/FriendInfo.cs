@@ -185,6 +185,7 @@ public class FriendInfo : MonoBehaviour {
 				// The row is destroyed before the grid is repositioned; the delay lets Unity
 				// finish the destroy first.
 				Destroy(gameObject);
+				friendWindow.RemoveOneFriend(curInfo);
 				friendWindow.LateRefreshGrid(0.5f);
 				Debug.Log("发送添拒绝加好友协议成功!");
 			} else {
@@ -218,8 +219,11 @@ public class FriendInfo : MonoBehaviour {
 			if(ret == 2) 
 			{
 				Destroy(gameObject);
+				friendWindow.RemoveOneFriend(curInfo);
 				friendWindow.LateRefreshGrid(0.5f);
-			} 
+			} else {
+				GameData.ShowNotice(ret);
+			}
 		});
 	}
 

@@ -201,6 +201,15 @@ public class FriendWindow : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// A deleted or refused row leaves the map and the list, so polling and the friend count skip it.
+	/// </summary>
+	public void RemoveOneFriend(LadiesFriendInfo _info)
+	{
+		mFriendMap.Remove(_info.name);
+		mFriendList.RemoveAll(f => f.name == _info.name);
+	}
+
 	public void SetGrilInfo(LadiesFriendInfo info, UIButton btn = null)
 	{
 		mCurInfo = info;
@@ -302,6 +311,11 @@ public class FriendWindow : MonoBehaviour {
 
 	void ToChangleAvt()
 	{
+		// Until the player's own entry is listed there is no avatar to take, so the window stays.
+		if(mSelfInfo == null)
+		{
+			return;
+		}
 		Base.GetInit().DeleteWindow("Panel-FriendWindow");
 		// Face, mouth and tattoo come from the local player, not from the list entry's outfit
 		// string.

@@ -59,6 +59,10 @@ public class LuckyRollWindow : MonoBehaviour {
                         m_Label_ServerText.text = Singleton<LuckyRoulHelper>.InStance().mWelcomeWorld;
                         RefreshUI();
                     }
+                    else
+                    {
+                        GameData.ShowNotice(nRes);
+                    }
                 });
         }
         else

@@ -57,9 +57,10 @@ public class LuckyRoll_Element : MonoBehaviour {
                 {
                     isShow = false;
 
-                    // Only the last ID that was loaded is released; a tile that never loaded keeps
-                    // the default ID of 0.
+                    // Only the last ID that was loaded is released, once; a tile that never loaded
+                    // keeps the default ID of 0.
                     DownloadManager.GetInit().UnLoadTexture(curItemID);
+                    curItemID = 0;
                 }
             }
         }
@@ -114,6 +115,10 @@ public class LuckyRoll_Element : MonoBehaviour {
         m_Icon_Power.SetActive(false);
         m_Icon_Money.SetActive(false);
         m_Icon_Gem.SetActive(false);
+
+        // The previous item's texture is released before another is loaded.
+        DownloadManager.GetInit().UnLoadTexture(curItemID);
+        curItemID = 0;
 
         if (!isShow)
         {

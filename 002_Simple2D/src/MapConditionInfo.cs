@@ -26,7 +26,7 @@ public class MapConditionInfo : MonoBehaviour
         }
         string str = string.Empty;
         // Conditions 1 to 4 use the A, S, SS and SSS rating counts, and 5 counts collected
-        // clothes, each with nPassVal as the count. Any other value adds no text.
+        // clothes, each with nPassVal as the count. Any other value gives the fixed hint.
         switch (missionMap.nPassCondition)
         {
             case 1:
@@ -55,9 +55,9 @@ public class MapConditionInfo : MonoBehaviour
                 str += "件衣服";
                 break;
             default:
+                str = "解锁下一关地图，并达成当前地图关卡全部为S评价。";
                 break;
         }
-        str = "解锁下一关地图，并达成当前地图关卡全部为S评价。";
         m_Label_Info.GetComponent<UILabel>().text = str;
     }
 }

@@ -67,6 +67,7 @@ public class PatchFileExecutor : Foundation.IGComponent
             {
                 File.Delete(dstfile);
             }
+            Directory.CreateDirectory(Path.GetDirectoryName(dstfile));
             FileStream fs = File.Open(dstfile, FileMode.Create);
             fs.Write(buffer, 0, buffer.Length);
             fs.Flush();

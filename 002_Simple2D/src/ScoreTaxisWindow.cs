@@ -150,7 +150,7 @@ public class ScoreTaxisWindow : MonoBehaviour
 	void RefreshElement()
 	{
 		// calc max top
-		m_ftMaxTop = m_ftMinTop + m_ftVSpace * 0.001041667f * (m_Data.Count - m_nElementNumPerPage);
+		m_ftMaxTop = m_ftMinTop + m_ftVSpace * 0.001041667f * (Mathf.Min(m_Data.Count, m_nElementNum) - m_nElementNumPerPage);
 		if (m_ftMaxTop < m_ftMinTop)
 		{
 			m_ftMaxTop = m_ftMinTop;

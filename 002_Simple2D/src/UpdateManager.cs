@@ -22,7 +22,7 @@ public class UpdateManager
         }
 
         mDisp.Dispose();
-        GameObject.Destroy(mDisp);
+        GameObject.Destroy(mDisp.gameObject);
         mDisp = null;
     }
 }

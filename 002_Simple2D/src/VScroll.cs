@@ -20,6 +20,12 @@ public class VScroll : MonoBehaviour
 	// 插值步长
 	private float m_ftFadeRate = 4800f;
 	
+	// 运行时也从起始位置开始(Reset 只在编辑器里调用)
+	private void Awake()
+	{
+		Reset();
+	}
+	
 	// 精确到起始位置
 	private void Reset()
 	{

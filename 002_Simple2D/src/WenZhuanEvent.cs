@@ -154,7 +154,7 @@ public class WenZhuanEvent : MonoBehaviour
 						GetGenLab.text = GetCurGemPrizes(curTimes,0);
 					}
 					
-					CountLab.text = string.Format("当前召唤次数：{0}/5", 5-curTimes);
+					CountLab.text = string.Format("剩余召唤次数：{0}", 5-curTimes);
 					
 					//投资成功
 					m_PrizeCache.Clear();

@@ -40,6 +40,11 @@ public class WholeSaleWindow:MonoBehaviour
         else{
 
         TimeSpan Countdown = m_Data.end.Subtract(DateTime.Now);
+        // After the end the countdown stays at zero.
+        if(Countdown < TimeSpan.Zero)
+        {
+            Countdown = TimeSpan.Zero;
+        }
         showTime += Singleton<LanguageHelper>.InStance().FindLanguage(50296);
         //天 
         showTime += string.Format("{0}",Countdown.Days);

@@ -80,7 +80,11 @@ public class WholeSale_Element:MonoBehaviour
                 // does not show while loading.
                 DownloadManager.GetInit().LoadTexture(t_MaterialTle.nID,
                 delegate(UnityEngine.Texture pic){
-                    m_Icon_Material.GetComponent<UITexture>().mainTexture = pic;
+                    // A slot given other goods meanwhile keeps their picture.
+                    if(m_Data == data)
+                    {
+                        m_Icon_Material.GetComponent<UITexture>().mainTexture = pic;
+                    }
                 });
             }
             break;
@@ -109,7 +113,11 @@ public class WholeSale_Element:MonoBehaviour
                 
                 DownloadManager.GetInit().LoadTexture(t_AttireTle.nItemID,
                 delegate(UnityEngine.Texture pic){
-                    m_Icon_Attire.GetComponent<UITexture>().mainTexture = pic;
+                    // A slot given other goods meanwhile keeps their picture.
+                    if(m_Data == data)
+                    {
+                        m_Icon_Attire.GetComponent<UITexture>().mainTexture = pic;
+                    }
                 });
             }
             break;

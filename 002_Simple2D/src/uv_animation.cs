@@ -31,8 +31,8 @@ public class uv_animation : MonoBehaviour
             return;
         }
 
-		// Far in the past, so the first Update always advances the frame at once.
-		m_ftTime = -3600;
+		// Frame 0 is shown for its full frame time before the first step.
+		m_ftTime = Time.time;
 		
 		m_nCurIndex = 0;		
 		m_nMax = m_nX*m_nY;
