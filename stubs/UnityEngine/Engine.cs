@@ -25,7 +25,7 @@ namespace UnityEngine
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static bool endOfFrame;
 
-        /// <summary>The project's root folder (holding 002_Simple2D); found from the working folder when not set.</summary>
+        /// <summary>The project's root folder (holding Assets); found from the working folder when not set.</summary>
         public static string ProjectRoot = FindRoot();
         /// <summary>Application.persistentDataPath.</summary>
         public static string DataPath = Path.Combine(Path.GetTempPath(), "dressup-data");
@@ -41,7 +41,7 @@ namespace UnityEngine
         {
             foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
                 for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
-                    if (Directory.Exists(Path.Combine(d.FullName, "002_Simple2D"))) return d.FullName;
+                    if (Directory.Exists(Path.Combine(d.FullName, "Assets"))) return d.FullName;
             return Directory.GetCurrentDirectory();
         }
 

@@ -43,7 +43,7 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string persistentDataPath { get { Directory.CreateDirectory(Engine.DataPath); return Engine.DataPath.Replace('\\', '/'); } }
-        public static string streamingAssetsPath { get { return Path.Combine(Engine.ProjectRoot, "002_Simple2D", "StreamingAssets").Replace('\\', '/'); } }
+        public static string streamingAssetsPath { get { return Path.Combine(Engine.ProjectRoot, "Assets", "StreamingAssets").Replace('\\', '/'); } }
         public static NetworkReachability internetReachability
         {
             get

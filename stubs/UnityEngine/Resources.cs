@@ -1,5 +1,5 @@
 // Stand-in for Unity's Resources, TextAsset, Texture and AssetBundle. Resources load from
-// 002_Simple2D/Resources: a window view (a JSON file naming the scripts on the window's root and the
+// Assets/Resources: a window view (a JSON file naming the scripts on the window's root and the
 // objects of their serialized fields) becomes a GameObject, other files become TextAssets, and missing
 // art is a blank Texture2D. A placeholder bundle file gives a blank Texture, the object of the view it holds,
 // or a GameObject named after it.
@@ -40,7 +40,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static string Folder { get { return Path.Combine(Engine.ProjectRoot, "002_Simple2D", "Resources"); } }
+        static string Folder { get { return Path.Combine(Engine.ProjectRoot, "Assets", "Resources"); } }
 
         static string FindFile(string path)
         {
