@@ -8,6 +8,7 @@ using static Game;
 public class WorldMapTests
 {
     const string Map = "Panel-WorldMapWindow/";
+    const string Hint = "Panel-MissionMapWindow/MapCondition/m_Label_Info";
 
     [Fact]
     public void EnteringShowsThePlayerAndFetchesTheMessageAndPrizeCentres()
@@ -64,13 +65,14 @@ public class WorldMapTests
             Assert.Equal("切换地图", game.Text(Map + "m_MissionName_Label"));
             Assert.Equal("1/3", game.Text(Map + "m_Label_Unlock"));
             Assert.True(Shown(Map + "m_Icon_S") && Shown("Level-WorldMap/m_Right_Obj") && Shown("Level-WorldMap/m_Right_Idle"));
-            Assert.Equal("领取条件：解锁下一关地图，需要达成3个S评价", game.Text(Map + "MapCondition/m_Label_Info"));
+            Assert.Equal("领取条件：解锁下一关地图，需要达成3个S评价", game.Text(Hint));
 
             game.Click("Level-WorldMap/m_Switch_Next_Obj");
             game.Until(() => PlayerHelper.InStance().nMap == 2 && Shown("Level-WorldMap/m_Switch_Last_Obj"), "map 2");
             Assert.Equal(5, GameData.m_nCurPoint);
             Assert.True(Shown(Map + "m_Icon_SS") && !Shown(Map + "m_Icon_S"));
             Assert.Equal("0/3", game.Text(Map + "m_Label_Unlock"));
+            game.Until(() => game.Text(Hint) == "领取条件：解锁下一关地图，需要达成3个SS评价", "map 2's condition");
 
             // a stage point leads nowhere: no arrow, and the girl and the chests stay
             GameData.m_nCurPoint = 6;
