@@ -82,8 +82,8 @@ public class ActivitiesEvent : MonoBehaviour
             m_Taurus_Obj.SetActive(false);
         }
 
-        ActivityCtx actCtx_Map = Singleton<ActivitiesHelper>.InStance().FindActivity(EAcitivityType.EActivity_Suit_Succubus);
-        if (null == actCtx_Map)
+        ActivityCtx actCtx_Succubus = Singleton<ActivitiesHelper>.InStance().FindActivity(EAcitivityType.EActivity_Suit_Succubus);
+        if (null == actCtx_Succubus)
         {
             m_Succubus_Obj.SetActive(false);
         }
@@ -94,8 +94,8 @@ public class ActivitiesEvent : MonoBehaviour
             m_Child_Obj.SetActive(false);
         }
 
-        ActivityCtx actCtx_Silver = Singleton<ActivitiesHelper>.InStance().FindActivity(EAcitivityType.EActivity_Suit_Lass);
-        if (null == actCtx_Silver)
+        ActivityCtx actCtx_Lass = Singleton<ActivitiesHelper>.InStance().FindActivity(EAcitivityType.EActivity_Suit_Lass);
+        if (null == actCtx_Lass)
         {
             m_Lass_Obj.SetActive(false);
         }

@@ -32,11 +32,11 @@ public class ActivitiesHelper : Singleton<ActivitiesHelper>
         {
             item = new ActivityCtx();
             item.id = (int) array[i]["id"];
-            int num2 = int.Parse(array[i]["end"].ToString());
+            int endSeconds = int.Parse(array[i]["end"].ToString());
             // Start is the local clock time this response was parsed, not a server time, and "end"
             // is read as seconds counted from that moment.
             item.start = now;
-            item.end = item.start.AddSeconds((double) num2);
+            item.end = item.start.AddSeconds(endSeconds);
             item.flag = array[i]["flag"].ToString();
             this.mActivities.Add(item);
         }

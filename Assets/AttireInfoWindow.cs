@@ -64,7 +64,7 @@ public class AttireInfoWindow : MonoBehaviour
         {
             // Exactly one marker is lit, the one at index nLv-1; a level of 0 or above the list
             // size lights none.
-            if( (uint)(i+1) == m_Data.nLv )
+            if( (i+1) == m_Data.nLv )
             {
                 m_Lv_List[i].SetActive( true );
             }

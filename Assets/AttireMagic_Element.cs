@@ -51,7 +51,7 @@ public class AttireMagic_Element : MonoBehaviour
 
         for( int i=0; i < m_Lv_List.Count; i++ )
         {
-            if( (uint)(i+1) == tle.nLv )
+            if( i+1 == tle.nLv )
             {
                 m_Lv_List[i].SetActive( true );
             }
@@ -105,8 +105,8 @@ public class AttireMagic_Element : MonoBehaviour
             m_Clothing_Obj_Back = null;
         }
 
-        Object obj0 = info.prefab_0;
-        Object obj1 = info.prefab_1;
+        Object prefab0 = info.prefab_0;
+        Object prefab1 = info.prefab_1;
         ClothingOffset offset0 = info.offset_0;
         ClothingOffset offset1 = info.offset_1;
 
@@ -188,26 +188,26 @@ public class AttireMagic_Element : MonoBehaviour
         point.x -= ( nWidth * fScale ) * 0.5f * 0.001041667f;
         point.y += ( nHeight * fScale ) * 0.5f * 0.001041667f;
 
-        if( null != obj0 )
+        if( null != prefab0 )
         {
             Vector3 adjustP = point;
             // Each layer is offset from the box's top-left by its own left/top minus the union's,
             // with y going down.
             adjustP.x += ( offset0.nLeft - nLeft ) * fScale * 0.001041667f;
             adjustP.y -= ( offset0.nTop - nTop ) * fScale * 0.001041667f;
-            m_Clothing_Obj_Front = (GameObject)GameObject.Instantiate( obj0, adjustP, Quaternion.identity );
+            m_Clothing_Obj_Front = (GameObject)GameObject.Instantiate( prefab0, adjustP, Quaternion.identity );
             m_Clothing_Obj_Front.GetComponent<UITexture>().width = (int)(offset0.nWidth*fScale);
             m_Clothing_Obj_Front.GetComponent<UITexture>().height = (int)(offset0.nHeight*fScale);
             // Parenting happens after the world-space placement, so the position set above is
             // kept.
             m_Clothing_Obj_Front.transform.parent = m_Attire_Point.transform;
         }
-        if( null != obj1 )
+        if( null != prefab1 )
         {
             Vector3 adjustP = point;
             adjustP.x += ( offset1.nLeft - nLeft ) * fScale * 0.001041667f;
             adjustP.y -= ( offset1.nTop - nTop ) * fScale * 0.001041667f;
-            m_Clothing_Obj_Back = (GameObject)GameObject.Instantiate( obj1, adjustP, Quaternion.identity );
+            m_Clothing_Obj_Back = (GameObject)GameObject.Instantiate( prefab1, adjustP, Quaternion.identity );
             m_Clothing_Obj_Back.GetComponent<UITexture>().width = (int)(offset1.nWidth*fScale);
             m_Clothing_Obj_Back.GetComponent<UITexture>().height = (int)(offset1.nHeight*fScale);
             m_Clothing_Obj_Back.transform.parent = m_Attire_Point.transform;

@@ -28,7 +28,7 @@ public class Attire_Element : MonoBehaviour
         {
             // A missing template lights no marker and, below, blanks the name; the icon is still
             // requested by ID.
-            if( null != tle && (uint)(i+1) == tle.nLv )
+            if( null != tle && i+1 == tle.nLv )
             {
                 m_Lv_List[i].SetActive( true );
             }

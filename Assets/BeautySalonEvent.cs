@@ -40,8 +40,7 @@ public class BeautyWindow_Open : MonoBehaviour
 {
 	void OnClick()
 	{
-        GameObject tempLevel = GameObject.FindWithTag("UI");
-        tempLevel.GetComponent<Base>().m_Girl.SetActive(false);
+        GameObject.FindWithTag("UI").GetComponent<Base>().m_Girl.SetActive(false);
         Base.GetInit().GetWindow("Panel-ChangeClothing").SetActive(false);
 
         AvtData data = new AvtData();

@@ -180,10 +180,10 @@ public class DownResWindow : MonoBehaviour
             TipsLab.text = "您现在处于运营商流量环境，下载需要消耗流量哦~";
             if (!isForce)
             {
-                List<DownResInfo> list0 = new List<DownResInfo>(LevelInfoList.Values);
-                for (int i = 0; i < list0.Count; i++)
+                List<DownResInfo> levelInfos = new List<DownResInfo>(LevelInfoList.Values);
+                for (int i = 0; i < levelInfos.Count; i++)
                 {
-                    list0[i].PauseDownload();
+                    levelInfos[i].PauseDownload();
                 }
                 CueWindow.GetInit().Open("您现在处于运营商流量环境，下载需要消耗流量,是否需继续下载？", E_CueType.TwoButton, DownEvent, CancelDownEvent, "确定", "取消");
             }
@@ -193,20 +193,20 @@ public class DownResWindow : MonoBehaviour
     private void DownEvent()
     {
         isForce = true;
-        List<DownResInfo> list0 = new List<DownResInfo>(LevelInfoList.Values);
-        for (int i = 0; i < list0.Count; i++)
+        List<DownResInfo> levelInfos = new List<DownResInfo>(LevelInfoList.Values);
+        for (int i = 0; i < levelInfos.Count; i++)
         {
-            list0[i].ReStartDownload();
+            levelInfos[i].ReStartDownload();
         }
     }
 
     private void CancelDownEvent()
     {
         isForce = true;
-        List<DownResInfo> list0 = new List<DownResInfo>(LevelInfoList.Values);
-        for (int i = 0; i < list0.Count; i++)
+        List<DownResInfo> levelInfos = new List<DownResInfo>(LevelInfoList.Values);
+        for (int i = 0; i < levelInfos.Count; i++)
         {
-            list0[i].StopDownload();
+            levelInfos[i].StopDownload();
         }
 
     }

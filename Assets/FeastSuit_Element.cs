@@ -133,7 +133,7 @@ public class FeastSuit_Element : MonoBehaviour
             {
                 int cloth = int.Parse(resp["cloth"].ToString());
                 ItemDesc itemGet = new ItemDesc();
-                itemGet.type = 8;
+                itemGet.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                 itemGet.FillParam(cloth, 1);
                 GameData.ShowItemGet(itemGet);
 

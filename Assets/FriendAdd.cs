@@ -110,8 +110,7 @@ public class FriendAdd : MonoBehaviour
 
     private void FindEvent(object obj)
     {
-        var tempStr = input.value;
-        FindFriend(tempStr);
+        FindFriend(input.value);
         input.value = string.Empty;
         input.isSelected = false;
     }

@@ -73,7 +73,7 @@ public class GetPowerWindow : MonoBehaviour
                 if ( nAddPower > 0 )
                 {
                     ItemDesc itemGet = new ItemDesc();
-                    itemGet.type = 16;
+                    itemGet.type = (int)EGameItemType.EITEM_TYPE_POWER;
                     itemGet.FillParam( nAddPower, 0 );
                     GameData.ShowItemGet( itemGet );
                 }

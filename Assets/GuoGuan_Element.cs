@@ -147,7 +147,7 @@ public class GuoGuan_Element : MonoBehaviour
                  if ( nCloth > 0 )
                  {
                      ItemDesc itemGet = new ItemDesc();
-                     itemGet.type = 8;
+                     itemGet.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                      itemGet.FillParam( nCloth, 1 );
                      GameData.ShowItemGet( itemGet );
                  }

@@ -48,9 +48,9 @@ public class HuoDong_Present : MonoBehaviour
         clothIDArray.Add( 6110 );
         clothIDArray.Add( 14049 );
 
-        AvtData m_AvatData = GameData.ConvertToAvtDataFromArray( clothIDArray );
+        AvtData avtData = GameData.ConvertToAvtDataFromArray( clothIDArray );
         m_Girl_Obj.SendMessage( "HideAll", SendMessageOptions.DontRequireReceiver );
-        m_Girl_Obj.SendMessage( "Reset", m_AvatData, SendMessageOptions.DontRequireReceiver );
+        m_Girl_Obj.SendMessage( "Reset", avtData, SendMessageOptions.DontRequireReceiver );
         m_Girl_Obj.SendMessage( "ShowGirl", SendMessageOptions.DontRequireReceiver );
     }
 }

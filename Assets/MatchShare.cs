@@ -77,7 +77,7 @@ public class MatchShare : MonoBehaviour
     void ToClose()
     {
         //恢复默认装扮
-        for (int i = 0; i < 16; i++)
+        for (int i = 0; i < (int)AttireTle.EAvtPart.AVTMAX; i++)
         {
             GameData.ModifyAvtInfo((AttireTle.EAvtPart)i, 0);
         }

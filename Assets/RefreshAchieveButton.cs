@@ -38,7 +38,7 @@ public class RefreshAchieveButton : MonoBehaviour {
 
         for (int i = 0; i < t_AchieveArr.Count; i++)
         {
-            Achieve t_CurAchieve = (Achieve)Singleton<AchieveHelper>.InStance().mAchieves[t_AchieveArr[i]];
+            Achieve t_CurAchieve = Singleton<AchieveHelper>.InStance().mAchieves[t_AchieveArr[i]];
 
             // Achievements that are still in progress cannot be claimed, so they never light the
             // badge.

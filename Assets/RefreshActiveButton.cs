@@ -30,7 +30,7 @@ public class RefreshActiveButton : MonoBehaviour {
     void RefreshUI()
     {
         // This stays true when nothing is claimable. Hence the inverted badge logic below.
-        bool t_isFind = true;
+        bool bNothingToClaim = true;
 
         for (int i = 0; i < Singleton<EnlivenHelper>.InStance().mEnlivenPrizes.Count; i++)
         {
@@ -41,12 +41,12 @@ public class RefreshActiveButton : MonoBehaviour {
 
             if ((nCurTaskFlag == 0) && (Singleton<EnlivenHelper>.InStance().mEnlivenValue >= Singleton<EnlivenHelper>.InStance().mEnlivenPrizes[i].point))
             {
-                t_isFind = false;
+                bNothingToClaim = false;
                 break;
             }
         }
 
-        if (t_isFind)
+        if (bNothingToClaim)
         {
             m_Sign_Obj.SetActive(false);
         }

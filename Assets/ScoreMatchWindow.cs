@@ -226,14 +226,14 @@ public class ScoreMatchWindow : MonoBehaviour
 
 		// Formats seconds as m:ss, e.g. 125 gives "2:05".
 		int tmpTime = mResumeTime;
-		string tmpScore = string.Empty;
-		tmpScore += (tmpTime / 60);
+		string tmpCountDown = string.Empty;
+		tmpCountDown += (tmpTime / 60);
 		tmpTime %= 60;
-		tmpScore += ":";
-		tmpScore += (tmpTime / 10);
+		tmpCountDown += ":";
+		tmpCountDown += (tmpTime / 10);
 		tmpTime %= 10;
-		tmpScore += tmpTime;
-		mLabelCountDown.text = tmpScore;
+		tmpCountDown += tmpTime;
+		mLabelCountDown.text = tmpCountDown;
 
 		if (mVoteNum == 10)
 		{
@@ -298,7 +298,7 @@ public class ScoreMatchWindow : MonoBehaviour
 				int tmpMoney = (int)resp["money"];
 
 				ItemDesc item = new ItemDesc();
-				item.type = 1;
+				item.type = (int)EGameItemType.EITEM_TYPE_MONEY;
 				item.FillParam(tmpMoney, 0);
 				GameData.ShowItemGet(item);
 

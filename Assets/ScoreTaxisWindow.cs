@@ -115,14 +115,14 @@ public class ScoreTaxisWindow : MonoBehaviour
 			{
 				List<TaxisData> data = new List<TaxisData>();
 
-				JArray recommendArray = JArray.Parse(respctx["ranking"].ToString());
-				for (int i = 0; i < recommendArray.Count; i++)
+				JArray rankingArray = JArray.Parse(respctx["ranking"].ToString());
+				for (int i = 0; i < rankingArray.Count; i++)
 		        {
 					TaxisData tmpData = new TaxisData();
 
-					tmpData.strUid = (string)recommendArray[i]["uid"];
-					tmpData.strName = (string)recommendArray[i]["name"];
-					tmpData.nScore = (int)recommendArray[i]["score"];
+					tmpData.strUid = (string)rankingArray[i]["uid"];
+					tmpData.strName = (string)rankingArray[i]["name"];
+					tmpData.nScore = (int)rankingArray[i]["score"];
 
 					data.Add(tmpData);
 				}

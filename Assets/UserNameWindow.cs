@@ -38,7 +38,7 @@ public class UserNameWindow : MonoBehaviour
 	{
 		m_TitleLabel.GetComponent<UILabel>().text = "创建用户名称";
 
-		nameLab = m_UserNameLabel.GetComponent<UILabel>() as UILabel;
+		nameLab = m_UserNameLabel.GetComponent<UILabel>();
 		
 		// Must run before RandomName, which indexes the word lists this fills; with no usable
 		// lines in NameList the lists stay empty and RandomName throws.

@@ -106,15 +106,15 @@ public class VipEntryWindow : MonoBehaviour
 
                 // Gold is shown as an item of type 1 and gems as type 2, each with a second
                 // parameter of 0.
-                ItemDesc item1 = new ItemDesc();
-                item1.type = 1;
-                item1.FillParam(gold, 0);
-                GameData.ShowItemGet(item1);
+                ItemDesc goldItem = new ItemDesc();
+                goldItem.type = (int)EGameItemType.EITEM_TYPE_MONEY;
+                goldItem.FillParam(gold, 0);
+                GameData.ShowItemGet(goldItem);
 
-                ItemDesc item2 = new ItemDesc();
-                item2.type = 2;
-                item2.FillParam(gem, 0);
-                GameData.ShowItemGet(item2);
+                ItemDesc gemItem = new ItemDesc();
+                gemItem.type = (int)EGameItemType.EITEM_TYPE_GEM;
+                gemItem.FillParam(gem, 0);
+                GameData.ShowItemGet(gemItem);
 
                 // The refresh runs after the claim so the button reflects the updated prize flag.
                 RefreshUI();
@@ -157,9 +157,9 @@ public class VipEntryWindow : MonoBehaviour
         {
             // 当前等级已满
             m_Label_Info.GetComponent<UILabel>().text = "已满级";
-            float fPro = (float)1;
+            float fPro = 1;
             m_Progress_FG.SetActive(true);
-            m_Progress_FG.GetComponent<UISprite>().width = (int)(fPro * (float)250);
+            m_Progress_FG.GetComponent<UISprite>().width = (int)(fPro * 250);
             m_Label_Progress.GetComponent<UILabel>().text  = string.Format("{0}/{1}", nCurRmb, 0);
         }
         else
@@ -186,7 +186,7 @@ public class VipEntryWindow : MonoBehaviour
             else
             {
                 m_Progress_FG.SetActive(true);
-                m_Progress_FG.GetComponent<UISprite>().width = (int)(fPro * (float)250);
+                m_Progress_FG.GetComponent<UISprite>().width = (int)(fPro * 250);
             }
             m_Label_Progress.GetComponent<UILabel>().text  = string.Format("{0}/{1}", nCurRmb, nMaxExp);
         }

@@ -70,7 +70,7 @@ public class VipInfoHelper : Singleton<VipInfoHelper> {
 	{
 		mVipPrivilegeInfo.Clear ();
 		this.mVipGiftInfo.Clear ();
-		VipPrivilege temp = null;
+		VipPrivilege privilege = null;
 		mVipLevInfo.Clear ();
 		int explev = 0;
 		int viplev = 0; 
@@ -79,25 +79,25 @@ public class VipInfoHelper : Singleton<VipInfoHelper> {
 		JArray vipListArr = JArray.Parse(resp["ctx"].ToString());
 		for(int i = 0 ; i < vipListArr.Count ; i ++)
 		{
-			JObject temp1 = JObject.Parse(vipListArr[i].ToString());
-			temp = new VipPrivilege();
-			viplev = (int)temp1["lv"];
-			temp.mClothMake               = (int)temp1["MakeClothLucky"];
-			temp.mMiRoomFreeTime          = (int)temp1["MiFreeCount"];
-			temp.mHuanRoomFreeTime        = (int)temp1["HuanFreeCount"];
-			temp.mStreetAddPrize          = (int)temp1["BusinessMaterialCount"];
-			temp.mMonthlyAttendPrizeGem   = (int)temp1["GemPerDay"];
-			temp.mOnlineSale              = (int)temp1["OnlineSale"];
-			temp.mOnlineBuy               = (int)temp1["OnlineBuy"];
-			temp.mPowerBuy                = (int)temp1["PowerBuy"];
-			temp.mOneVsOne                = (int)temp1["OneOnOne"];
-			temp.mClothSale               = (int)temp1["ClothSale"];
-			temp.mDailyGold               = (int)temp1["GoldPerDay"];
+			JObject levelInfo = JObject.Parse(vipListArr[i].ToString());
+			privilege = new VipPrivilege();
+			viplev = (int)levelInfo["lv"];
+			privilege.mClothMake          = (int)levelInfo["MakeClothLucky"];
+			privilege.mMiRoomFreeTime     = (int)levelInfo["MiFreeCount"];
+			privilege.mHuanRoomFreeTime   = (int)levelInfo["HuanFreeCount"];
+			privilege.mStreetAddPrize     = (int)levelInfo["BusinessMaterialCount"];
+			privilege.mMonthlyAttendPrizeGem = (int)levelInfo["GemPerDay"];
+			privilege.mOnlineSale         = (int)levelInfo["OnlineSale"];
+			privilege.mOnlineBuy          = (int)levelInfo["OnlineBuy"];
+			privilege.mPowerBuy           = (int)levelInfo["PowerBuy"];
+			privilege.mOneVsOne           = (int)levelInfo["OneOnOne"];
+			privilege.mClothSale          = (int)levelInfo["ClothSale"];
+			privilege.mDailyGold          = (int)levelInfo["GoldPerDay"];
 			// A repeated lv in ctx throws ArgumentException here and leaves the tables half
 			// filled.
-			mVipPrivilegeInfo.Add(viplev,temp);
+			mVipPrivilegeInfo.Add(viplev,privilege);
 			
-			explev = (int)temp1["lvlup"];		
+			explev = (int)levelInfo["lvlup"];		
 			mVipLevInfo.Add(viplev,explev);
 		}
 

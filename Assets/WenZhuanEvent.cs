@@ -222,21 +222,21 @@ public class WenZhuanEvent : MonoBehaviour
 		
 		int[] noticeGem = { 88, 288, 888, 4888, 8888 };
 		
-		int temp = noticeGem[UnityEngine.Random.Range(0,noticeGem.Length)];
+		int stake = noticeGem[UnityEngine.Random.Range(0,noticeGem.Length)];
 		
 		switch(nType)
 		{
-			// The int Random.Range excludes its upper bound. Example: temp 88 gives bounds 118 and
+			// The int Random.Range excludes its upper bound. Example: stake 88 gives bounds 118 and
 			// 123, so the number shown is 118 to 122.
-			case 0:	noticeTemp = "以"+temp+"宝石招到"+UnityEngine.Random.Range((int)(temp+temp*0.35f),(int)(temp+temp*0.40f))+"宝石";
+			case 0:	noticeTemp = "以"+stake+"宝石招到"+UnityEngine.Random.Range((int)(stake+stake*0.35f),(int)(stake+stake*0.40f))+"宝石";
 					break;
-			case 1: noticeTemp = "以"+temp+"宝石招到"+UnityEngine.Random.Range((int)(temp+temp*0.17f),(int)(temp+temp*0.25f))+"宝石";	
+			case 1: noticeTemp = "以"+stake+"宝石招到"+UnityEngine.Random.Range((int)(stake+stake*0.17f),(int)(stake+stake*0.25f))+"宝石";	
 					break;	
-			case 2: noticeTemp = "以"+temp+"宝石招到"+UnityEngine.Random.Range((int)(temp+temp*0.17f),(int)(temp+temp*0.25f))+"宝石";
+			case 2: noticeTemp = "以"+stake+"宝石招到"+UnityEngine.Random.Range((int)(stake+stake*0.17f),(int)(stake+stake*0.25f))+"宝石";
 					break;
-			case 3: noticeTemp = "以"+temp+"宝石招到"+UnityEngine.Random.Range((int)(temp+temp*0.06f),(int)(temp+temp*0.14f))+"宝石";
+			case 3: noticeTemp = "以"+stake+"宝石招到"+UnityEngine.Random.Range((int)(stake+stake*0.06f),(int)(stake+stake*0.14f))+"宝石";
 					break;
-			case 4:	noticeTemp = "以"+temp+"宝石招到"+UnityEngine.Random.Range((int)(temp+temp*0.05f),(int)(temp+temp*0.13f))+"宝石";
+			case 4:	noticeTemp = "以"+stake+"宝石招到"+UnityEngine.Random.Range((int)(stake+stake*0.05f),(int)(stake+stake*0.13f))+"宝石";
 					break;
 		}
 		

@@ -36,35 +36,35 @@ public class WhiteCoverWindow : MonoBehaviour
 		{
 		//摄像机闪光
 		case 0:
-			GameObject newObj = Instantiate(m_Camera_Flash, transform.position,Quaternion.identity)as GameObject;
+			GameObject cameraFlash = Instantiate(m_Camera_Flash, transform.position,Quaternion.identity)as GameObject;
 			// Parented to this window so the effect is hidden along with the panel.
-			newObj.transform.parent = gameObject.transform;
-			Destroy(newObj, 3.0f);
+			cameraFlash.transform.parent = gameObject.transform;
+			Destroy(cameraFlash, 3.0f);
 			break;
 		//变身闪光
 		case 1:
-			GameObject newObj2 = Instantiate (m_Magic_Flash, transform.position, Quaternion.identity)as GameObject;
-			newObj2.transform.parent = gameObject.transform;
-			Destroy (newObj2, 3.0f);
+			GameObject magicFlash = Instantiate (m_Magic_Flash, transform.position, Quaternion.identity)as GameObject;
+			magicFlash.transform.parent = gameObject.transform;
+			Destroy (magicFlash, 3.0f);
 			break;
 		//淡入
 		case 2:
-			GameObject newObj3 = Instantiate (m_FadeIn, transform.position, Quaternion.identity)as GameObject;
-			newObj3.transform.parent = gameObject.transform;
-			Destroy (newObj3, 3.0f);
+			GameObject fadeIn = Instantiate (m_FadeIn, transform.position, Quaternion.identity)as GameObject;
+			fadeIn.transform.parent = gameObject.transform;
+			Destroy (fadeIn, 3.0f);
 			break;
 		//淡出
 		case 3:
-			GameObject newObj4 = Instantiate (m_FadeOut, transform.position, Quaternion.identity)as GameObject;
-			newObj4.transform.parent = gameObject.transform;
-			Destroy (newObj4, 3.0f);
+			GameObject fadeOut = Instantiate (m_FadeOut, transform.position, Quaternion.identity)as GameObject;
+			fadeOut.transform.parent = gameObject.transform;
+			Destroy (fadeOut, 3.0f);
 			break;
 		//淡入淡出
 		case 4:
-			GameObject newObj5 = Instantiate (m_FadeInAndOut, transform.position, Quaternion.identity)as GameObject;
-			newObj5.transform.parent = gameObject.transform;
+			GameObject fadeInAndOut = Instantiate (m_FadeInAndOut, transform.position, Quaternion.identity)as GameObject;
+			fadeInAndOut.transform.parent = gameObject.transform;
 			// Fade in and out lives 4 seconds, longer than the 3 seconds of the others.
-			Destroy (newObj5, 4.0f);
+			Destroy (fadeInAndOut, 4.0f);
 			break;
 		default:
 			break;

@@ -134,17 +134,17 @@ public class WholeSale_Element:MonoBehaviour
         }
         
         //参照
-        if(m_Data.refer == 1)
+        if(m_Data.refer == (int)EGroupGoodsReferLV.EGROUPGOODS_REFER_NEW)
         {
             // Only refer values 1, 2 and 3 show a badge, and at most one of them. Any other value
             // shows none.
             m_New_Obj.SetActive(true);
         }
-        else if(m_Data.refer == 2)
+        else if(m_Data.refer == (int)EGroupGoodsReferLV.EGROUPGOODS_REFER_NORMAL)
         {
             m_Commend_Obj.SetActive(true);
         }
-        else if(m_Data.refer == 3)
+        else if(m_Data.refer == (int)EGroupGoodsReferLV.EGROUPGOODS_REFER_INTENSE)
         {
             m_BigCommend_Obj.SetActive(true);
         }

@@ -135,8 +135,8 @@ public class WorldMap : MonoBehaviour
       
         Singleton<AttrireDepotHelper>.InStance().OnAskClothDepotPromotion((resp) =>
         {
-            int flag = (int)resp["result"];
-            if (flag == 2)
+            int result = (int)resp["result"];
+            if (result == 2)
             {
               
             }
@@ -157,8 +157,8 @@ public class WorldMap : MonoBehaviour
                 // Otherwise nothing is requested and no window opens.
                 DailyAttendHelper.InStance().OnAskDailyAttendInfo((resp) =>
                 {
-                    int flag = (int)resp["result"];
-                    if (flag == 2)
+                    int result = (int)resp["result"];
+                    if (result == 2)
                     {
                         // Status is read again after the reply because the reply may have set it
                         // to -1. The login window opens only if it has not.
@@ -173,7 +173,7 @@ public class WorldMap : MonoBehaviour
                     }
                     else
                     {
-                        GameData.ShowNotice(flag);
+                        GameData.ShowNotice(result);
                     }
                 });
             }
@@ -189,8 +189,8 @@ public class WorldMap : MonoBehaviour
         {
             MonthlyAttendHelper.InStance().OnAskMonthlyAttendContent((resp) =>
             {
-              int flag = (int)resp["result"];
-              if (flag == 2)
+              int result = (int)resp["result"];
+              if (result == 2)
               {
                   if (MonthlyAttendHelper.InStance().mFlag == 0)
                   {
@@ -200,7 +200,7 @@ public class WorldMap : MonoBehaviour
               }
               else
               {
-                  GameData.ShowNotice(flag);
+                  GameData.ShowNotice(result);
               }
             });
             // Returning here leaves the decision to the reply handler, which opens the window once
@@ -222,7 +222,7 @@ public class WorldMap : MonoBehaviour
         if (status == null)
             return;
 
-        if ((int)PlayerHelper.InStance().mActShow == 0)
+        if (PlayerHelper.InStance().mActShow == 0)
             return;
 
         // mActShow holds an activity type. The popup opens only if that activity is in the current
