@@ -123,7 +123,7 @@ public class AttireBeautyWindow : MonoBehaviour
             UnityHttpHelper.InStance().Post(package, 10000, delegate(JObject resp) {
                 int nResult = (int)resp["result"];
                 // Result 2 is handled as success; any other code goes to the shared notice.
-                if( nResult == 2 )
+                if( nResult == (int)E_EACT.E_EACT_SUCCEED )
                 {
                     string theme = (string)resp["theme"];
                     int sec = int.Parse(resp["ts"].ToString());

@@ -147,7 +147,7 @@ public class AttireInfo_Buy : MonoBehaviour
         Singleton<AttrireDepotHelper>.InStance().OnAskBuyCloth(m_Data.nItemID, 0, delegate(JObject resp)
         {
             int result = (int)resp["result"];
-            if (result == 2)
+            if (result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 int clothID = (int)resp["cloth"];
                 ItemDesc tagItem = new ItemDesc();

@@ -66,7 +66,7 @@ public class AttireMagicWindow : MonoBehaviour
         UnityHttpHelper.InStance().Post(req, 10000, delegate(JObject resp)
         {
             int nResult = (int)resp["result"];
-            if (nResult != 2)
+            if (nResult != (int)E_EACT.E_EACT_SUCCEED)
             {
                 GameData.ShowNotice(nResult);
                 return;

@@ -37,7 +37,7 @@ public class AttireThemeWindow : MonoBehaviour
                 strtheme += ",";
             }
 
-            if( nResult == 2 )
+            if( nResult == (int)E_EACT.E_EACT_SUCCEED )
             {
                 List<int> list = new List<int>();
 

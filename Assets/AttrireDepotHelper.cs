@@ -66,7 +66,7 @@ public class AttrireDepotHelper : Singleton<AttrireDepotHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().PostLit(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
                 FillDepot((JArray)resp["cloth"]);
             callback(resp);
         });
@@ -81,7 +81,7 @@ public class AttrireDepotHelper : Singleton<AttrireDepotHelper>
         req.type = type;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 Singleton<PlayerHelper>.InStance().SetMoney((int)resp["money"]);
                 Singleton<PlayerHelper>.InStance().SetGem((int)resp["gem"]);

@@ -21,7 +21,7 @@ public class BeautyWindow_Close : MonoBehaviour
             , Singleton<PlayerHelper>.InStance().mAdorn, delegate(JObject resp)
             {
                 int result = (int)resp["result"];
-                if (result == 2)
+                if (result == (int)E_EACT.E_EACT_SUCCEED)
                 {
                     GameData.m_Avt.nEye_ID = Singleton<PlayerHelper>.InStance().mEyes;
                     GameData.m_Avt.nMouth_ID = Singleton<PlayerHelper>.InStance().mMouth;

@@ -166,7 +166,7 @@ public class BoxPreviewWindow : MonoBehaviour
                 int nResult = (int)resp["result"];
                 // A result of 2 means success: each prize is shown, the map's chest display is
                 // refreshed and the window closes. Any other result is shown as a notice.
-                if (nResult == 2)
+                if (nResult == (int)E_EACT.E_EACT_SUCCEED)
                 {
                     // The prize field is parsed again from its string form into a JArray of {type,
                     // param} entries.
@@ -191,7 +191,7 @@ public class BoxPreviewWindow : MonoBehaviour
             LevelChestHelper.InStance().OnAskGetLevelChest(m_nBoxID, delegate(JObject resp)
             {
                 int nResult = (int)resp["result"];
-                if (nResult == 2)
+                if (nResult == (int)E_EACT.E_EACT_SUCCEED)
                 {
                     JArray item = JArray.Parse(resp["prizes"].ToString());
                     for (int i = 0; i < item.Count; i++)

@@ -1014,7 +1014,7 @@ public GameObject m_Detail_UI;
         {
             int nResult = (int)respctx["result"];
             DebugLogManager.Log("请求参加评选大赛操作结果:" + nResult);
-            if (nResult == 2)
+            if (nResult == (int)E_EACT.E_EACT_SUCCEED)
             {
                 Base.GetInit().GetWindow("Panel-MatchShare").SetActive(true);
                 return;
@@ -1055,7 +1055,7 @@ public GameObject m_Detail_UI;
         {
 
             int nResult = (int)resp["result"];
-            if (nResult == 2)
+            if (nResult == (int)E_EACT.E_EACT_SUCCEED)
             {
                 string strImg = (string)resp["img"];
                 string strAvt = (string)resp["avt"];

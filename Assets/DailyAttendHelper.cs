@@ -16,7 +16,7 @@ public class DailyAttendHelper : Singleton<DailyAttendHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mRequstDailyAttendFlag = 0;
                 mHasAttendToday = (int)resp["attend"];

@@ -20,7 +20,7 @@ public class DailyPowerHelper : Singleton<DailyPowerHelper>
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
             // 回复的 power 是领取后的体力
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
                 Singleton<PlayerHelper>.InStance().SetPower((int)resp["power"]);
             callback(resp);
         });

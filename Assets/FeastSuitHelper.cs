@@ -20,7 +20,7 @@ public class FeastSuitHelper : Singleton<FeastSuitHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mFeastName = (string)resp["name"];
                 mMaterialID = (int)resp["material"];
@@ -40,7 +40,7 @@ public class FeastSuitHelper : Singleton<FeastSuitHelper>
         req.id = id;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mExchangeHistory.Add(id);
                 Singleton<MaterialDepotHelper>.InStance().SetMaterial(mMaterialID, (int)resp["num"]);

@@ -129,7 +129,7 @@ public class FeastSuit_Element : MonoBehaviour
         Singleton<FeastSuitHelper>.InStance().OnAskFeastExchange(mData.id, (JObject resp) =>
         {
             int result = int.Parse(resp["result"].ToString());
-            if (result == 2)
+            if (result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 int cloth = int.Parse(resp["cloth"].ToString());
                 ItemDesc itemGet = new ItemDesc();

@@ -50,7 +50,7 @@ public class FirstChargeWindow : MonoBehaviour
             {
                 int result = (int)resp[ "result" ];
 
-                if ( result == 2 )
+                if ( result == (int)E_EACT.E_EACT_SUCCEED )
                 {
                     RefreshUI();
                 }
@@ -153,7 +153,7 @@ public class FirstChargeWindow : MonoBehaviour
             {
                 int result = (int)resp[ "result" ];
 
-                if ( result == 2 )
+                if ( result == (int)E_EACT.E_EACT_SUCCEED )
                 {
                     // Every prize is added to the player's items and shown; an empty array grants
                     // nothing but still marks the tier claimed.
@@ -199,7 +199,7 @@ public class FirstChargeWindow : MonoBehaviour
             {
                 int result = (int)resp[ "result" ];
 
-                if ( result == 2 )
+                if ( result == (int)E_EACT.E_EACT_SUCCEED )
                 {
                     JArray prizes = JArray.Parse( resp[ "prizes" ].ToString() );
 

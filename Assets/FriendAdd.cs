@@ -46,7 +46,7 @@ public class FriendAdd : MonoBehaviour
         UnityHttpHelper.InStance().Post( info, 10000, (JObject resp) =>
         {
             int result = (int)resp["result"];
-            if (result == 2)
+            if (result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 LadiesFriendInfo tempFriend = null;
                 JArray list = JArray.Parse(resp["friendList"].ToString());

@@ -38,7 +38,7 @@ public class FriendChatInput : MonoBehaviour
                 UnityHttpHelper.InStance().Post(info, 10000, (JObject resp) =>
                 {
                     int result = (int)resp["result"];
-                    if (result != 2)
+                    if (result != (int)E_EACT.E_EACT_SUCCEED)
                     {
                         GameData.ShowNotice(result);
                         return;

@@ -145,7 +145,7 @@ public class FriendChatManager : MonoBehaviour
         UnityHttpHelper.InStance().PostLit(info, 10000, (JObject resp) =>
         {
             var result = (int)resp["result"];
-            if ( result == 2)
+            if ( result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 JArray list = JArray.Parse(resp["chatQueue"].ToString());
                 for (int i = 0; i < list.Count; i++)

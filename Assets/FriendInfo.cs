@@ -154,7 +154,7 @@ public class FriendInfo : MonoBehaviour {
 			int ret = (int)resp["result"];
 			// The server reports success as result 2; every other value goes to the notice
 			// display.
-			if(ret == 2) 
+			if(ret == (int)E_EACT.E_EACT_SUCCEED) 
 			{
 				LadiesFriendInfo info = new LadiesFriendInfo();
 				info.oid = resp["info"]["oid"].ToString();
@@ -180,7 +180,7 @@ public class FriendInfo : MonoBehaviour {
 
 		UnityHttpHelper.InStance().Post(request, 10000, resp => {
 			int ret = (int)resp["result"];
-			if(ret == 2) 
+			if(ret == (int)E_EACT.E_EACT_SUCCEED) 
 			{
 				// The row is destroyed before the grid is repositioned; the delay lets Unity
 				// finish the destroy first.
@@ -216,7 +216,7 @@ public class FriendInfo : MonoBehaviour {
 
 		UnityHttpHelper.InStance().Post(request, 10000, resp => {
 			int ret = (int)resp["result"];
-			if(ret == 2) 
+			if(ret == (int)E_EACT.E_EACT_SUCCEED) 
 			{
 				Destroy(gameObject);
 				friendWindow.RemoveOneFriend(curInfo);
@@ -254,7 +254,7 @@ public class FriendInfo : MonoBehaviour {
 		
 		UnityHttpHelper.InStance().Post(request, 10000, resp => {
 			int ret = (int)resp["result"];
-			if(ret == 2) 
+			if(ret == (int)E_EACT.E_EACT_SUCCEED) 
 			{
 				Debug.Log("发送添加好友协议成功!");
 				if(AddBtn != null)

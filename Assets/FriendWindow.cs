@@ -54,7 +54,7 @@ public class FriendWindow : MonoBehaviour {
 		
 		UnityHttpHelper.InStance().Post(request, 10000, resp => {
 			int ret = (int)resp["result"];
-			if(ret == 2) 
+			if(ret == (int)E_EACT.E_EACT_SUCCEED) 
 			{
 				LadiesFriendInfo info = null;
 				JArray infoArray = JArray.Parse(resp["friendList"].ToString());

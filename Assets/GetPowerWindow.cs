@@ -30,7 +30,7 @@ public class GetPowerWindow : MonoBehaviour
         Singleton<DailyPowerHelper>.InStance().OnAskDailyPowerInfo( ( JObject resp ) =>
         {
             int result = (int)resp[ "result" ];
-            if ( result == 2 )
+            if ( result == (int)E_EACT.E_EACT_SUCCEED )
             {
                 int active = (int)resp["active"];
                 int prize = (int)resp["prize"];
@@ -63,7 +63,7 @@ public class GetPowerWindow : MonoBehaviour
         Singleton<DailyPowerHelper>.InStance().OnAskGetDailyPower( ( JObject resp ) =>
         {
             int result = (int)resp[ "result" ];
-            if ( result == 2 )
+            if ( result == (int)E_EACT.E_EACT_SUCCEED )
             {
                 int nNewPower = (int)resp["power"];
                 int nAddPower = nNewPower - nOldPower;

@@ -16,7 +16,7 @@ public class GroupBuyHelper : Singleton<GroupBuyHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mGoods = resp["goods"].ToObject<List<GroupGoods>>();
                 mBuyRecord = resp["record"].ToObject<List<int>>();
@@ -32,7 +32,7 @@ public class GroupBuyHelper : Singleton<GroupBuyHelper>
         req.id = id;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mBuyRecord = resp["record"].ToObject<List<int>>();
                 Singleton<PlayerHelper>.InStance().SetMoney((int)resp["money"]);

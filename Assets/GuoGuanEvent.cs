@@ -22,7 +22,7 @@ public class GuoGuanEvent : MonoBehaviour
 		// again with the girl shown.
 		Singleton<MissionGiftHelper>.InStance().OnAskMissionGift(resp => {
 			int ret = (int)resp["result"];
-			if(ret == 2) 
+			if(ret == (int)E_EACT.E_EACT_SUCCEED) 
 			{
 				isInit = true;
 				OnEnable ();

@@ -141,7 +141,7 @@ public class GuoGuan_Element : MonoBehaviour
         Singleton<MissionGiftHelper>.InStance().OnAskGetMissionGift( m_nIndex, ( JObject resp ) =>
          {
              int result = (int)resp[ "result" ];
-             if ( result == 2 )
+             if ( result == (int)E_EACT.E_EACT_SUCCEED )
              {
                  int nCloth = (int)resp["cloth"];
                  if ( nCloth > 0 )

@@ -15,7 +15,7 @@ public class InvestContentHelper : Singleton<InvestContentHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 m_time = (int)resp["time"];
                 m_prizes = resp["prizes"].ToObject<int[]>();
@@ -30,7 +30,7 @@ public class InvestContentHelper : Singleton<InvestContentHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 m_time = (int)resp["times"];
                 Singleton<PlayerHelper>.InStance().SetGem((int)resp["sgem"]);

@@ -12,7 +12,7 @@ public class LevelChestHelper : Singleton<LevelChestHelper>
         req.chestid = nBoxID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 OutpostHelper.OnGetPrizes(resp);
             }

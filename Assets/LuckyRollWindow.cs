@@ -53,7 +53,7 @@ public class LuckyRollWindow : MonoBehaviour {
                 delegate(JObject resp)
                 {
                     int nRes = (int)resp["result"];
-                    if (nRes == 2)
+                    if (nRes == (int)E_EACT.E_EACT_SUCCEED)
                     {
                         SetEmitter();
                         m_Label_ServerText.text = Singleton<LuckyRoulHelper>.InStance().mWelcomeWorld;
@@ -394,7 +394,7 @@ public class LuckyRollWindow : MonoBehaviour {
         Singleton<LuckyRoulHelper>.InStance().OnAskLuckyRoulDraw(delegate(JObject resp)
                 {
                     int nRes = (int)resp["result"];
-                    if (nRes == 2)
+                    if (nRes == (int)E_EACT.E_EACT_SUCCEED)
                     {
                         ItemDesc item = new ItemDesc();
                         item.type = (int)resp["item"]["type"];
@@ -424,7 +424,7 @@ public class LuckyRollWindow : MonoBehaviour {
             Singleton<LuckyRoulHelper>.InStance().OnAskLuckyRoulDrawTen(delegate(JObject resp)
                 {
                     int nRes = (int)resp["result"];
-                    if (nRes == 2)
+                    if (nRes == (int)E_EACT.E_EACT_SUCCEED)
                     {
                         // The item array is re-parsed from its JSON text, and each prize gets its
                         // own item-get display in order.

@@ -27,7 +27,7 @@ public class LuckyRoulHelper : Singleton<LuckyRoulHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mWelcomeWorld = (string)resp["welcome"];
                 mFreeTime = (int)resp["free"];
@@ -54,7 +54,7 @@ public class LuckyRoulHelper : Singleton<LuckyRoulHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mFreeTime = (int)resp["free"];
                 OnDrawn(resp);
@@ -69,7 +69,7 @@ public class LuckyRoulHelper : Singleton<LuckyRoulHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
                 OnDrawn(resp);
             callback(resp);
         });

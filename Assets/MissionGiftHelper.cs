@@ -17,7 +17,7 @@ public class MissionGiftHelper : Singleton<MissionGiftHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 List<MissionGift> prizes = resp["prizes"].ToObject<List<MissionGift>>();
                 m_prize = prizes.ToArray();
@@ -34,7 +34,7 @@ public class MissionGiftHelper : Singleton<MissionGiftHelper>
         req.index = nIndex;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 m_mask = (int)resp["mask"];
                 Singleton<AttrireDepotHelper>.InStance().FillDepot((JArray)resp["depot"]);

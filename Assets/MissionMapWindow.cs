@@ -26,7 +26,7 @@ public class MissionMapWindow : MonoBehaviour
                 return;
             }
             int nResult = (int)resp["result"];
-            if (nResult != 2)
+            if (nResult != (int)E_EACT.E_EACT_SUCCEED)
             {
                 GameData.ShowNotice(nResult);
                 return;

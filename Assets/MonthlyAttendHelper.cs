@@ -17,7 +17,7 @@ public class MonthlyAttendHelper : Singleton<MonthlyAttendHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mFlag = (int)resp["flag"];
                 mAttendInfos = resp["ctx"].ToObject<List<LadiesMonthlyAttendCtx>>();

@@ -129,7 +129,7 @@ public class OnLineGiftTime : MonoBehaviour {
         Singleton<OnlineGiftHelper>.InStance().OnAskOnlineGiftPrize(m_nCurGiftID,delegate(JObject resp){
             int nResult = int.Parse(resp["result"].ToString());
 
-            if (nResult == 2)
+            if (nResult == (int)E_EACT.E_EACT_SUCCEED)
             {
                 JArray prizeArr = JArray.Parse(resp["prize"].ToString());
                 for (int i = 0; i < prizeArr.Count; i++)

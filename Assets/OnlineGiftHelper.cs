@@ -28,7 +28,7 @@ public class OnlineGiftHelper : Singleton<OnlineGiftHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().PostLit(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mOnlineGifts = resp["gifts"].ToObject<List<OnlineGift>>();
                 Refresh(resp);
@@ -44,7 +44,7 @@ public class OnlineGiftHelper : Singleton<OnlineGiftHelper>
         req.session = id;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 Refresh(resp);
                 foreach (JToken prize in resp["prize"])

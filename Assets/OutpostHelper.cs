@@ -13,7 +13,7 @@ public class OutpostHelper : Singleton<OutpostHelper>
         req.outpostid = nBoxID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 OnGetPrizes(resp);
             }

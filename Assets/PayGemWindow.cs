@@ -361,7 +361,7 @@ public class PayGemWindow : MonoBehaviour {
             int result = (int)resp["result"];
 
             // Result 2 means success here; every other value is passed to the notice display.
-            if (result == 2)
+            if (result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 JArray JItems = JArray.Parse(resp["item"].ToString());
                 for (int i = 0; i < JItems.Count; ++i)

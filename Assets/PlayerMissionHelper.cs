@@ -54,7 +54,7 @@ public class PlayerMissionHelper : Singleton<PlayerMissionHelper>
         req.mod = nCostType;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 MissionTipStatus tip = FindMapMissionTipStatus((int)resp["mission"]);
                 if (tip == null)
@@ -87,7 +87,7 @@ public class PlayerMissionHelper : Singleton<PlayerMissionHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mDailyItemID = resp["items"].ToObject<int[]>();
                 mDailyItemNeed = resp["need"].ToObject<int[]>();

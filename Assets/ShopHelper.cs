@@ -21,7 +21,7 @@ public class ShopHelper : Singleton<ShopHelper>
         int nChanges = mChanges;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2 && nChanges == mChanges)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED && nChanges == mChanges)
             {
                 mOnlineSaleItemID = resp["slots"].ToObject<int[]>();
                 mOnlineSalePrize = resp["price"].ToObject<int[]>();
@@ -40,7 +40,7 @@ public class ShopHelper : Singleton<ShopHelper>
         req.price = nPrice;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mOnlineSaleItemID[(int)resp["indx"]] = (int)resp["iid"];
                 mOnlineSalePrize[(int)resp["indx"]] = (int)resp["price"];
@@ -59,7 +59,7 @@ public class ShopHelper : Singleton<ShopHelper>
         req.indx = nIndex;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mOnlineSaleItemID[(int)resp["indx"]] = 0;
                 mOnlineSalePrize[(int)resp["indx"]] = 0;

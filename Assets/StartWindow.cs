@@ -75,7 +75,7 @@ public class StartWindow : MonoBehaviour, Foundation.IMonitor
         {
             m_Loading.SetActive(false);
             int nResult = (int)resp["result"];
-            if (nResult != 2)
+            if (nResult != (int)E_EACT.E_EACT_SUCCEED)
             {
                 GameData.ShowNotice(nResult);
                 return;

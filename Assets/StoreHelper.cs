@@ -16,7 +16,7 @@ public class StoreHelper : Singleton<StoreHelper>
         CSAskStoreContent req = new CSAskStoreContent();
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 mStoreItems = resp["goods"].ToObject<List<LadiesStoreGoods>>();
                 mStorePay = resp["pay"].ToObject<List<RMBGoodsCtx>>();
@@ -32,7 +32,7 @@ public class StoreHelper : Singleton<StoreHelper>
         req.uid = Singleton<PlayerHelper>.InStance().mUID;
         UnityHttpHelper.InStance().Post(req, 10000, (JObject resp) =>
         {
-            if ((int)resp["result"] == 2)
+            if ((int)resp["result"] == (int)E_EACT.E_EACT_SUCCEED)
             {
                 // 扣款与礼包内容以服务器为准
                 Singleton<PlayerHelper>.InStance().SetMoney((int)resp["money"]);

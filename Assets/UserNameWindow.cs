@@ -289,7 +289,7 @@ public class UserNameWindow : MonoBehaviour
 					E_CueType.TwoButton, ReNameEvent);
 				SmallLoading.GetInit().Close();
 				break;
-			case 2:
+			case (int)E_EACT.E_EACT_SUCCEED:
 				StatAgent.onEvent(88.ToString());
 				Base.GetInit().GetWindow("Panel-StartWindow").SendMessage("RequestBasicDataFromServer", SendMessageOptions.DontRequireReceiver);
 				// The loading overlay is not closed on success, unlike every other branch.

@@ -98,7 +98,7 @@ public class VipEntryWindow : MonoBehaviour
         Singleton<VipInfoHelper>.InStance().OnAskDialyPrize(delegate(JObject resp)
         {
             int result = (int)resp["result"];
-            if (result == 2)
+            if (result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 // 领取成功
                 int gold = int.Parse(resp["gold"].ToString());

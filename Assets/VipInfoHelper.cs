@@ -47,7 +47,7 @@ public class VipInfoHelper : Singleton<VipInfoHelper> {
 			int result = (int)resp["result"];
 			// Only result 2 carries sgold and sgem, which are passed to SetGem and SetMoney as
 			// given.
-			if(result == 2)
+			if(result == (int)E_EACT.E_EACT_SUCCEED)
 			{
                 int gold = int.Parse(resp["sgold"].ToString());
                 int gem = int.Parse(resp["sgem"].ToString());

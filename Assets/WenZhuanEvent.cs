@@ -40,7 +40,7 @@ public class WenZhuanEvent : MonoBehaviour
 		Singleton<InvestContentHelper>.InStance().OnAskInvestContent((JObject resp)=>{
 			
 			int result = (int)resp["result"];
-			if(result==2)
+			if(result==(int)E_EACT.E_EACT_SUCCEED)
 			{ 
 				//消耗元宝   
 				int curTimes = (int)resp["time"];
@@ -133,7 +133,7 @@ public class WenZhuanEvent : MonoBehaviour
 			Singleton<InvestContentHelper>.InStance().OnAskInvestExe ((JObject resp)=>{
 				
 				int result = (int)resp["result"];
-				if(result==2)
+				if(result==(int)E_EACT.E_EACT_SUCCEED)
 				{
 					//动画
 					GemObj.SetActive(false);

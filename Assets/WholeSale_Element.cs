@@ -255,7 +255,7 @@ public class WholeSale_Element:MonoBehaviour
                        
             // A result of 2 is the only case that shows the received item. Any other code is
             // passed to the notice display as is.
-            if(t_result == 2)
+            if(t_result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 ItemDesc t_ItemDesc = new ItemDesc();
                 t_ItemDesc.type = (int)resp["item"]["type"];

@@ -136,7 +136,7 @@ public class WorldMap : MonoBehaviour
         Singleton<AttrireDepotHelper>.InStance().OnAskClothDepotPromotion((resp) =>
         {
             int result = (int)resp["result"];
-            if (result == 2)
+            if (result == (int)E_EACT.E_EACT_SUCCEED)
             {
               
             }
@@ -158,7 +158,7 @@ public class WorldMap : MonoBehaviour
                 DailyAttendHelper.InStance().OnAskDailyAttendInfo((resp) =>
                 {
                     int result = (int)resp["result"];
-                    if (result == 2)
+                    if (result == (int)E_EACT.E_EACT_SUCCEED)
                     {
                         // Status is read again after the reply because the reply may have set it
                         // to -1. The login window opens only if it has not.
@@ -190,7 +190,7 @@ public class WorldMap : MonoBehaviour
             MonthlyAttendHelper.InStance().OnAskMonthlyAttendContent((resp) =>
             {
               int result = (int)resp["result"];
-              if (result == 2)
+              if (result == (int)E_EACT.E_EACT_SUCCEED)
               {
                   if (MonthlyAttendHelper.InStance().mFlag == 0)
                   {
@@ -322,7 +322,7 @@ public class WorldMap : MonoBehaviour
         {
             int result = (int)resp["result"];
             Debug.Log("请求消息中心数据" + result);
-            if (result == 2)
+            if (result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 // 更新在线活动状态
                 ActivitiesHelper.InStance().Initialize(resp["activities"]);
@@ -400,7 +400,7 @@ public class WorldMap : MonoBehaviour
         {
             int result = (int)resp["result"];
             Debug.Log("请求领奖中心数据" + result);
-            if (result == 2)
+            if (result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 // 处理请求到的领奖中心数据
                 List<LaidesPrize> price = new List<LaidesPrize>();
@@ -944,7 +944,7 @@ public class WorldMap : MonoBehaviour
         {
 
             int result = (int)resp["result"];
-            if (result == 2)
+            if (result == (int)E_EACT.E_EACT_SUCCEED)
             {
                 JArray array = JArray.Parse(resp["friendList"].ToString());
                 for (int i = 0; i < array.Count; i++)
